@@ -1,0 +1,466 @@
+using System;
+using System.Reflection;
+using Teigha.DatabaseServices;
+using Bricscad.EditorInput;
+using Teigha.Geometry;
+using System.Collections.Generic;
+using System.Linq;
+using Teigha.Runtime;
+using AcObjectExtensions;
+using csExtensions;
+using AcSCurve.Properties;
+
+using acMain;
+
+using Bricscad.ApplicationServices;
+
+using AcSCurve.ToolMain;
+
+namespace AcSCurve
+{
+    internal class Tool : acMain.acMain
+    {
+        #region Variables
+
+        internal static Settings _Settings;
+
+        #endregion
+
+        #region Functions
+
+        public static void RunTool(bool _ExportToAutoCAD, bool _Batch)
+        {
+            _Settings = Properties.Settings.Default;
+            _myInit();
+            RunTool(mInitialize._db);
+        }
+        public static void RunTool(Database _db)
+        {
+            _Settings = Properties.Settings.Default;
+
+            using (Transaction _Transaction = _db.TransactionManager.StartTransaction())
+            {
+                Point3d Anschluss1P1, Anschluss1P2;
+                Anschluss1P1 = Point3d.Origin;
+                Anschluss1P2 = Point3d.Origin;
+
+                List<Type> allowedEntities = new List<Type>();
+                allowedEntities.Add(typeof(Line));
+                allowedEntities.Add(typeof(Polyline));
+                allowedEntities.Add(typeof(Arc));
+
+
+                PromptEntityResult _EntSel = _Editor.dtEntsel(mInitialize._ed, "\nAnschlusslinie 1 wählen: ", allowedEntities);
+
+                if (GetRelevantPoints(_Transaction, _EntSel.ObjectId, _EntSel.PickedPoint.TransformBy(mInitialize._ed.CurrentUserCoordinateSystem),
+                    out Anschluss1P1, out Anschluss1P2, true) == true)
+                {
+                    Point3d Anschluss2P1, Anschluss2P2;
+                    Anschluss2P1 = Point3d.Origin;
+                    Anschluss2P2 = Point3d.Origin;
+
+                    PromptEntityResult _EntSel2 = _Editor.dtEntsel(mInitialize._ed, "\nAnschlusslinie 2 wählen: ", allowedEntities);
+                    if (GetRelevantPoints(_Transaction, _EntSel2.ObjectId, _EntSel2.PickedPoint.TransformBy(mInitialize._ed.CurrentUserCoordinateSystem),
+                        out Anschluss2P1, out Anschluss2P2, false) == true)
+                    {
+
+                        PromptDoubleResult _Verhältnisfaktor1 = _Editor.dtGetDouble(mInitialize._ed, "\nVerhältnisfaktor Radius 1: ", 1, false, false);
+
+                        if (_Verhältnisfaktor1.Status == PromptStatus.OK)
+                        {
+
+                            PromptDoubleResult _Verhältnisfaktor2 = _Editor.dtGetDouble(mInitialize._ed, "\nVerhältnisfaktor Radius 2: ", 1, false, false);
+
+                            if (_Verhältnisfaktor2.Status == PromptStatus.OK)
+                            {
+                                CalculatePoints(_Verhältnisfaktor1.Value, _Verhältnisfaktor2.Value, Anschluss1P1, Anschluss1P2, Anschluss2P1, Anschluss2P2,
+                                    _Transaction, _EntSel.ObjectId);
+                                List<Point3d> newPoints = new List<Point3d>();
+                                newPoints.Add(Anschluss1P1);
+                                newPoints.Add(Anschluss1P2);
+                                newPoints.Add(Anschluss2P1);
+                                newPoints.Add(Anschluss2P2);
+                            }
+
+                        }
+
+                    }
+                }
+                _Transaction.Commit();
+            }
+        }
+        private static bool GetRelevantPoints(Transaction _tr, ObjectId _oid, Point3d _PickPoint, out Point3d _ePoint, out Point3d _sPoint, bool _First)
+        {
+            bool Selektiert = false;
+            _ePoint = Point3d.Origin;
+            _sPoint = Point3d.Origin;
+
+            using (DBObject _dbObj = _tr.GetObject(_oid, OpenMode.ForWrite, false, true))
+            {
+
+                if (_dbObj.GetType() == typeof(Line))
+                {
+                    Line _l = (Line)_dbObj;
+
+                    Point3d _PointOnLine = _l.GetClosestPointTo(_PickPoint, false);
+
+                    if (_PointOnLine.DistanceTo(_l.EndPoint) < _PointOnLine.DistanceTo(_l.StartPoint))
+                    {
+                        _sPoint = ((Line)_dbObj).StartPoint;
+                        _ePoint = ((Line)_dbObj).EndPoint;
+                        Selektiert = true;
+                    }
+                    else
+                    {
+                        _sPoint = ((Line)_dbObj).EndPoint;
+                        _ePoint = ((Line)_dbObj).StartPoint;
+                        Selektiert = true;
+                    }
+
+                }
+                else if (typeof(Curve).IsAssignableFrom(_dbObj.GetType()) || _dbObj.GetType() == typeof(Polyline))
+                {
+                    Curve _c = (Curve)_dbObj;
+
+                    //Closest Point zum PickPoint auf der Curve
+                    Point3d _closestPoint = _c.GetClosestPointTo(_PickPoint, false);
+
+                    double _TotalDistanceFromStartPoint = 0;
+                    double _StartStreckeSelPoint = _c.GetDistanceAtParameter(_c.StartParam);
+                    double _EndStreckeSelPoint = _c.GetDistanceAtParameter(_c.EndParam);
+                    double _EndTotalDistance = _c.EndParam / _EndStreckeSelPoint;
+
+                    Point3d _pointatdist = _c.GetPointAtDist(_TotalDistanceFromStartPoint);
+
+                    while (_pointatdist.DistanceTo(_closestPoint).dtEqual(0, _EndTotalDistance) == false)
+                    {
+                        _TotalDistanceFromStartPoint += _EndTotalDistance;
+                        _pointatdist = _c.GetPointAtDist(_TotalDistanceFromStartPoint);
+
+                    }
+                    var parameter = _c.GetParameterAtDistance(_TotalDistanceFromStartPoint);
+                    if (_TotalDistanceFromStartPoint - _StartStreckeSelPoint < _EndStreckeSelPoint - _TotalDistanceFromStartPoint)
+                    {
+                        parameter = _c.StartParam;
+                    }
+                    else
+                    {
+                        parameter = _c.EndParam;
+                    }
+                    double _DistOnCurve = 0;
+
+                    parameter = Math.Floor(parameter);
+                    if (parameter == _c.EndParam || parameter == _c.EndParam - 1)
+                    {
+                        _ePoint = _c.EndPoint;
+                        _sPoint = _c.GetPointAtParameter(_c.EndParam - 1);
+                        _DistOnCurve = _c.EndParam - .1;
+                        Selektiert = true;
+                    }
+                    else if (parameter == _c.StartParam)
+                    {
+                        _ePoint = _c.StartPoint;
+                        _sPoint = _c.GetPointAtParameter(_c.StartParam + 1);
+                        _DistOnCurve = _c.StartParam + .1;
+                        Selektiert = true;
+                    }
+                    if (Selektiert)
+                    {
+
+                        Vector3d _FirstDerivative = _c.GetFirstDerivative(_ePoint);
+
+                        Vector3d v_FirstDerivative = _FirstDerivative.GetNormal();
+                        Vector3d v_DirectionAtBegin = ((Point3d)_ePoint).GetVectorTo(_c.GetPointAtParameter(_DistOnCurve)).GetNormal();
+
+
+                        double _ErsterAngel = v_FirstDerivative.GetAngleTo(v_DirectionAtBegin);
+
+
+                        if (v_FirstDerivative.GetAngleTo(v_DirectionAtBegin) > (Math.PI / 2))
+                            v_FirstDerivative = v_FirstDerivative.Negate();
+                        _sPoint = _ePoint.Add(v_FirstDerivative);
+
+
+                    }
+
+
+                }
+
+
+            }
+
+            return Selektiert;
+        }
+        private static double VectorBetrag(double dx, double dy)
+        {
+            return Math.Sqrt(quad(dx) + quad(dy));
+        }
+        private static double quad(double z)
+        {
+            return z * z;
+        }
+        private static double GetRaduis(double p1x, double p1y, double p3x, double p3y, double m1x, double m1y, double m2x, double m2y, double F)
+        {
+            double mxm11 = m2x * F - m1x;
+            double pxp1 = p3x - p1x;
+            double myml1 = m2y * F - m1y;
+            double pyp1 = p3y - p1y;
+            double quadnennder = quad(mxm11) + quad(myml1) - 1 - 2 * F - 1 * quad(F);
+            double skalar1 = mxm11 * pxp1 + myml1 * pyp1;
+            double skalar2 = quad(pxp1) + quad(pyp1);
+            double xsquaredbyw = quad(skalar1 / quadnennder);
+            double ysquaredbyw = skalar2 / quadnennder;
+            double under = xsquaredbyw - ysquaredbyw;
+            double ergebniss = 0;
+            if (under > 0)
+            {
+                double root = Math.Sqrt(under);
+                ergebniss = root - skalar1 / quadnennder;
+            }
+
+            return ergebniss;
+        }
+        private static Point3d polar(Point3d _basis, Point3d _wp1, Point3d _wp2, double _L)
+        {
+            // Create vector with length and 0-angle.
+            Vector3d lengthVector = new Vector3d(_L, 0.0, 0.0);
+
+            // We will need a plane to work on.
+            Plane plane = new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis);
+
+            // First calculate and record the absolute angle. If we specified angles relative
+            // to some other vector we would use the vectors "AngleOnPlane" method to calculate
+            // that one. We would then continue computing the absolute angle using the Angle
+            // property. This is not needed here since we will always use ACS.
+            double direction = _wp1.GetVectorTo(_wp2).AngleOnPlane(plane);
+
+            // Rotate the vector by the calculated angle
+            Vector3d polarVector = lengthVector.RotateBy(direction, Vector3d.ZAxis);
+            Point3d endPoint = _basis.Add(polarVector);
+            return endPoint;
+        }
+        private static void DrawPoints(Point3d p1, Point3d p2, Point3d p3, Point3d p4,
+          double p1x, double p1y, double p3x, double p3y,
+          double v1dxn, double v1dx90n,
+          double v2dxn, double v2dx90n,
+          double _R, double F, int color, Transaction _tr, ObjectId _Object1)
+        {
+            Point3d M1_R = new Point3d(p1x + _R * v1dx90n, p1y + _R * v1dxn, 0);
+            Point3d M1__R = new Point3d(p1x - _R * v1dx90n, p1y - _R * v1dxn, 0);
+            Point3d M2_FR = new Point3d(p3x + _R * F * v2dx90n, p3y + _R * F * v2dxn, 0);
+            Point3d M2__FR = new Point3d(p3x - _R * F * v2dx90n, p3y - _R * F * v2dxn, 0);
+            bool parallel = false, huge = false;
+
+            AcObjectExtensions._MATH.dtInters(p1, p3, M1_R, M2_FR, false, out huge, out parallel);
+
+            if (M1_R.DistanceTo(M2_FR).dtEqual(_R + _R * F, 0.00001) && parallel == false)
+            {
+                //Construct Circle around two Points
+                Point3d c1 = polar(M1_R, M1_R, M2_FR, _R);
+
+
+
+
+                DrawArc(M1_R, p1, p2, c1, _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
+
+                DrawArc(M2_FR, p3, p4, c1, F * _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
+
+            }
+
+            AcObjectExtensions._MATH.dtInters(p1, p3, M1__R, M2__FR, false, out huge, out parallel);
+
+            if (M1__R.DistanceTo(M2__FR).dtEqual(_R + _R * F, 0.00001) && parallel == false)
+            {
+                //Construct Circle around two Points
+                Point3d c2 = polar(M1__R, M1__R, M2__FR, _R);
+
+
+                DrawArc(M1__R, p1, p2, c2, _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
+
+                DrawArc(M2__FR, p3, p4, c2, F * _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
+            }
+            AcObjectExtensions._MATH.dtInters(p1, p3, M1_R, M2__FR, false, out huge, out parallel);
+
+            if (M1_R.DistanceTo(M2__FR).dtEqual(_R + _R * F, 0.00001) && parallel == false)
+            {
+                //Construct Circle around two Points
+                Point3d c3 = polar(M1_R, M1_R, M2__FR, _R);
+
+
+                DrawArc(M1_R, p1, p2, c3, _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
+
+                DrawArc(M2__FR, p3, p4, c3, F * _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
+            }
+
+            AcObjectExtensions._MATH.dtInters(p1, p3, M1__R, M2_FR, false, out huge, out parallel);
+
+            if (M1__R.DistanceTo(M2_FR).dtEqual(_R + _R * F, 0.00001) && parallel == false)
+            {
+                //Construct Circle around two Points
+                Point3d c4 = polar(M1__R, M1__R, M2_FR, _R);
+
+
+                DrawArc(M1__R, p1, p2, c4, _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
+
+                DrawArc(M2_FR, p3, p4, c4, F * _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
+            }
+
+
+
+        }
+        private static void DrawArc(Point3d center, Point3d start, Point3d Plende, Point3d ende, double _R, int COLORindex, Transaction _tr, ObjectId _Object1)
+        {
+            Plane plane = new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis);
+            double _StartAngel, _EndAngel;
+            var _Vector = center.GetVectorTo(start);
+            _StartAngel = _Vector.AngleOnPlane(plane);
+
+            var _Vector2 = center.GetVectorTo(ende);
+            _EndAngel = _Vector2.AngleOnPlane(plane);
+
+            Arc _Arc = new Arc(center, _R, _StartAngel, _EndAngel);
+            using (_Arc)
+            {
+                if (_Arc.Length > 0)
+                {
+
+                    Vector3d v_FirstDerivative = _Arc.GetFirstDerivative(start).GetNormal();
+                    Vector3d v_DirectionAtBegin = Plende.GetVectorTo(start).GetNormal();
+
+                    if (v_FirstDerivative.Equals(v_DirectionAtBegin) == false)
+                    {
+                        //falsche Richtung => Tauschen
+                        _Arc.StartAngle = _EndAngel;
+                        _Arc.EndAngle = _StartAngel;
+                    }
+                    Entity _old = (Entity)_tr.GetObject(_Object1, OpenMode.ForRead);
+                    using (_old)
+                    {
+                        Dictionary<string, PropertyInfo> arcProperties = new Dictionary<string, PropertyInfo>();
+                        foreach (PropertyInfo _info in typeof(Arc).GetProperties())
+                        {
+                            if (_info.CanRead && _info.CanWrite)
+                                arcProperties.Add(_info.Name, _info);
+                        }
+
+                        foreach (PropertyInfo _inf in _old.GetType().GetProperties())
+                        {
+                            if (_inf.CanRead && _inf.CanWrite)
+                            {
+                                if (arcProperties.ContainsKey(_inf.Name))
+                                {
+                                    try
+                                    {
+                                        _inf.SetValue(_Arc, _inf.GetValue(_old, null), null);
+                                    }
+                                    catch { }
+                                }
+
+
+                            }
+
+                        }
+                    }
+                    using (BlockTableRecord _msp = _Database.dtGetModelSpace(mInitialize._db, _tr) as BlockTableRecord)
+                    {
+                        _BlockTableRecord.dtAppendEntity(_msp, _tr, _Arc);
+
+                    }
+
+                }
+            }
+
+        }
+        private static List<Point3d> CalculatePoints(double _fR1, double _fR2, Point3d _P1, Point3d _P2, Point3d _P3, Point3d _P4, Transaction _tr, ObjectId _Object1)
+        {
+            double _F = _fR2 / _fR1;
+
+
+            double p1x,
+              p1y,
+              p2x,
+              p2y,
+              p3x,
+              p3y,
+              p4x,
+              p4y;
+
+            p1x = _P1.X;
+            p1y = _P1.Y;
+
+            p2x = _P2.X;
+            p2y = _P2.Y;
+
+            p3x = _P3.X;
+            p3y = _P3.Y;
+
+            p4x = _P4.X;
+            p4y = _P4.Y;
+
+
+            double v1dx, v1dy, v1dxn, v1dx90n, v1, v2dx, v2dy, v2dxn, v2dx90n, v2;
+
+            v1dx = p2x - p1x;
+            v1dy = p2y - p1y;
+            v1 = VectorBetrag(v1dx, v1dy);
+
+
+            v2dx = p4x - p3x;
+            v2dy = p4y - p3y;
+            v2 = VectorBetrag(v2dx, v2dy);
+
+            v1dxn = v1dx / v1;
+            v1dx90n = (p1y - p2y) / v1;
+
+            v2dxn = v2dx / v2;
+            v2dx90n = (p3y - p4y) / v2;
+
+            //Now calculate the 4 possible radius for the Arcs
+            double m1x, m1y, m2x, m2y;
+            double R;
+
+            //1. both positive
+            m1x = (p1y - p2y) / v1;
+            m1y = (p2x - p1x) / v1;
+            m2x = (p3y - p4y) / v2;
+            m2y = (p4x - p3x) / v2;
+            R = GetRaduis(p1x, p1y, p3x, p3y, m1x, m1y, m2x, m2y, _F);
+
+            DrawPoints(_P1, _P2, _P3, _P4, p1x, p1y, p3x, p3y, v1dxn, v1dx90n, v2dxn, v2dx90n, R, _F, 1, _tr, _Object1);
+
+            //2. first negative, second positive
+            m1x = -1 * ((p1y - p2y) / v1);
+            m1y = -1 * ((p2x - p1x) / v1);
+            m2x = 1 * ((p3y - p4y) / v2);
+            m2y = 1 * ((p4x - p3x) / v2);
+            R = GetRaduis(p1x, p1y, p3x, p3y, m1x, m1y, m2x, m2y, _F);
+
+            DrawPoints(_P1, _P2, _P3, _P4, p1x, p1y, p3x, p3y, v1dxn, v1dx90n, v2dxn, v2dx90n, R, _F, 1, _tr, _Object1);
+
+            //3. both negative
+            m1x = -1 * ((p1y - p2y) / v1);
+            m1y = -1 * ((p2x - p1x) / v1);
+            m2x = -1 * ((p3y - p4y) / v2);
+            m2y = -1 * ((p4x - p3x) / v2);
+            R = GetRaduis(p1x, p1y, p3x, p3y, m1x, m1y, m2x, m2y, _F);
+
+            DrawPoints(_P1, _P2, _P3, _P4, p1x, p1y, p3x, p3y, v1dxn, v1dx90n, v2dxn, v2dx90n, R, _F, 1, _tr, _Object1);
+
+            //4. first positive, second negative
+            m1x = 1 * ((p1y - p2y) / v1);
+            m1y = 1 * ((p2x - p1x) / v1);
+            m2x = -1 * ((p3y - p4y) / v2);
+            m2y = -1 * ((p4x - p3x) / v2);
+            R = GetRaduis(p1x, p1y, p3x, p3y, m1x, m1y, m2x, m2y, _F);
+
+            DrawPoints(_P1, _P2, _P3, _P4, p1x, p1y, p3x, p3y, v1dxn, v1dx90n, v2dxn, v2dx90n, R, _F, 1, _tr, _Object1);
+
+
+            List<Point3d> newPoints = new List<Point3d>();
+            return newPoints;
+        }
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,41 @@
+using System.Globalization;
+using System.Linq;
+
+using Microsoft.Win32;
+using AcSCurve.Resources;
+using Teigha.DatabaseServices;
+
+namespace AcSCurve.ToolMain
+{
+    class LanguageHandling
+    {
+        internal static void SetCurrentLanguageRessources()
+        {
+            RegistryKey key = Registry.CurrentUser;
+
+            string keyName ="";
+            if (HostApplicationServices.Current.GetType().GetProperty("RegistryProductRootKey") != null)
+            { keyName = HostApplicationServices.Current.GetType().GetProperty("RegistryProductRootKey").GetValue(HostApplicationServices.Current, null).ToString(); }
+            else
+            { keyName = HostApplicationServices.Current.GetType().GetProperty("MachineRegistryProductRootKey").GetValue(HostApplicationServices.Current, null).ToString(); }
+
+            string[] s = keyName.Split('\\');
+
+            CultureInfo _information = new CultureInfo("de-DE");
+            if (s.Last().ToUpper().StartsWith("DE") == false)
+                _information = new CultureInfo("en-US");
+
+
+            if (_information.Name.ToUpper().StartsWith("DE"))
+            {
+                Res.Culture = CultureInfo.CreateSpecificCulture("de-DE");
+                AcSCurve.Lizenz.CommonRes.Culture = CultureInfo.CreateSpecificCulture("de-DE");
+            }
+            else
+            {
+                Res.Culture = CultureInfo.CreateSpecificCulture("en-US");
+                AcSCurve.Lizenz.CommonRes.Culture = CultureInfo.CreateSpecificCulture("en-US");
+            }
+        }
+    }
+}
