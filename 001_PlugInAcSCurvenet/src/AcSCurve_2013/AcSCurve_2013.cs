@@ -1,9 +1,9 @@
 namespace AcSCurve
 {
     using AcObjectExtensions;
-    using Autodesk.AutoCAD.DatabaseServices;
-    using Autodesk.AutoCAD.EditorInput;
-    using Autodesk.AutoCAD.Geometry;
+    using Teigha.DatabaseServices;
+    using Bricscad.EditorInput;
+    using Teigha.Geometry;
     using csExtensions;
     using System;
     using System.Collections.Generic;

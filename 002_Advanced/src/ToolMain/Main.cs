@@ -9,7 +9,6 @@ using AcSCurve.Properties;
 
 using Bricscad.ApplicationServices;
 using Bricscad.EditorInput;
-using licenseV5;
 
 namespace AcSCurve.ToolMain
 {

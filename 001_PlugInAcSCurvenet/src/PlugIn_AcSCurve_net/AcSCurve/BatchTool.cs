@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
-using Autodesk.AutoCAD.Runtime;
-using Autodesk.AutoCAD.ApplicationServices;
-using Autodesk.AutoCAD.Geometry;
-using Autodesk.AutoCAD.EditorInput;
-using Autodesk.AutoCAD.Colors;
-using Autodesk.AutoCAD.DatabaseServices;
+using Teigha.Runtime;
+using Bricscad.ApplicationServices;
+using Teigha.Geometry;
+using Bricscad.EditorInput;
+using Teigha.Colors;
+using Teigha.DatabaseServices;
 using System.Windows.Forms;
 using System.IO;
 
-using AcApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using AcApp = Bricscad.ApplicationServices.Application;
 
 
 namespace AcSCurve

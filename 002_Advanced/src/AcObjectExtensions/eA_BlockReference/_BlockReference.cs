@@ -7,6 +7,7 @@ using Teigha.Geometry;
 using Teigha.Runtime;
 using Teigha.Colors;
 using System.Reflection;
+using Exception = System.Exception;
 
 
 namespace AcObjectExtensions

@@ -1,9 +1,9 @@
-using Autodesk.AutoCAD.Runtime;
-using Autodesk.AutoCAD.EditorInput;
-using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Geometry;
+using Teigha.Runtime;
+using Bricscad.EditorInput;
+using Teigha.DatabaseServices;
+using Teigha.Geometry;
 
-using AcApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using AcApp = Bricscad.ApplicationServices.Application;
 
 namespace AcSCurve.ToolMain
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using SelsaNex;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using Teigha.BoundaryRepresentation;
-using BrxDev;
 using csExtensions;
 using Teigha.Colors;
 using surface = Teigha.DatabaseServices;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelsaNex;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using Teigha.BoundaryRepresentation;
-using BrxDev;
 using csExtensions;
 using Teigha.Colors;
 using Teigha.Runtime;

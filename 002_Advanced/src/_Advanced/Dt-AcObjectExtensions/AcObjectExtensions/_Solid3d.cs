@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SelsaNex;
 using Teigha.BoundaryRepresentation;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelsaNex;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using Teigha.BoundaryRepresentation;
