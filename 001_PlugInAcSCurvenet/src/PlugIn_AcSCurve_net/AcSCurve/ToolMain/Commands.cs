@@ -50,6 +50,26 @@ namespace AcSCurve.ToolMain
             }
         }
 
+        [CommandMethod("AcSCurve", "_AcSCurveBatch", "cmdAcSCurveBatch", CommandFlags.Modal)]
+        public void cmdCommandBatch()
+        {
+            if (mInitialize._LizenzInProgress)
+            {
+                AcApp.ShowAlertDialog("AcSCurve" + "\n" + Resources.Res.LicenseInProgress);
+            }
+            else
+            {
+                if (mInitialize._IsLizensiert)
+                {
+                    BatchTool.RunToolBatch();
+                }
+                else
+                {
+                    AcSCurve.RenlaDexServiceClient.License.showLicenseError("AcSCurve");
+                }
+            }
+        }
+
         #endregion //COMMANDS
     }
 }

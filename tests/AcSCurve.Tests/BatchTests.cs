@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Teigha.DatabaseServices;
+using Teigha.Geometry;
+using Xunit;
+
+using AcApp = Bricscad.ApplicationServices.Application;
+
+namespace AcSCurve.Tests
+{
+    public class BatchTests
+    {
+        /// <summary>
+        /// Job 5 (hinter der Lizenzabfrage): Verzeichnis im DirectorySelector wählen, jede Zeichnung lesen und bearbeiten,
+        /// Log schreiben. Ohne Eingaben bricht jede Auswahl ab ([W01]); die defekte Datei ist nicht lesbar ([001]).
+        /// </summary>
+        [Fact]
+        public void RunToolBatch_ListetLiestUndProtokolliertJedeZeichnung()
+        {
+            string _dir = Path.Combine(Path.GetTempPath(), "AcSCurveBatch_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_dir);
+            string[] _dwgs = { Path.Combine(_dir, "a.dwg"), Path.Combine(_dir, "b.dwg"), Path.Combine(_dir, "c.dwg") };
+            foreach (string _dwg in _dwgs.Take(2))
+            {
+                Database _db = new Database(true, true);
+                using (Transaction _tr = _db.TransactionManager.StartTransaction())
+                {
+                    BlockTable _bt = (BlockTable)_tr.GetObject(_db.BlockTableId, OpenMode.ForRead);
+                    BlockTableRecord _ms = (BlockTableRecord)_tr.GetObject(_bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                    Line _line = new Line(Point3d.Origin, new Point3d(10, 0, 0));
+                    _ms.AppendEntity(_line);
+                    _tr.AddNewlyCreatedDBObject(_line, true);
+                    _tr.Commit();
+                }
+                _db.SaveAs(_dwg, DwgVersion.Current);
+            }
+            File.WriteAllText(_dwgs[2], "keine Zeichnung");
+
+            var _doc = AcApp.DocumentManager.Open(_dwgs[0], false, "");
+            ToolMain.mInitialize._db = _doc.Database;
+            ToolMain.mInitialize._ed = _doc.Editor;
+
+            // Den Dialog wie ein Anwender bedienen: Verzeichnis eintippen, OK
+            int _listed = -1;
+            Timer _timer = new Timer { Interval = 100 };
+            _timer.Tick += (s, e) =>
+            {
+                frmsExtensions.DirectorySelector _ds = Application.OpenForms.OfType<frmsExtensions.DirectorySelector>().FirstOrDefault();
+                if (_ds == null) return;
+                _timer.Stop();
+                _ds.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<TextBox>().Single().Text = _dir;
+                _listed = _ds.DwgFiles.Count;
+                ((Button)_ds.AcceptButton).PerformClick();
+            };
+
+            string _logPrefix = Path.GetDirectoryName(typeof(BatchTool).Assembly.Location) + "\\AcSCurve_LOG_";
+            TextReader _in = Console.In;
+            Console.SetIn(new StringReader(""));
+            try
+            {
+                _timer.Start();
+                BatchTool.RunToolBatch();
+            }
+            finally
+            {
+                Console.SetIn(_in);
+                _timer.Dispose();
+            }
+
+            string _log = Directory.GetFiles(Path.GetDirectoryName(_logPrefix), Path.GetFileName(_logPrefix) + "*.txt").OrderBy(File.GetLastWriteTime).Last();
+            string[] _lines = File.ReadAllLines(_log);
+            File.Delete(_log);
+            Directory.Delete(_dir, true);
+
+            Assert.Equal(3, _listed);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == BatchTool._ToolName);
+            Assert.Equal(_dwgs, _lines.Select(l => l.Split('\t')[0]));
+            Assert.Contains("*ERROR*[W01]", _lines[0]);
+            Assert.Contains("*ERROR*[W01]", _lines[1]);
+            Assert.Contains("*ERROR*[001]", _lines[2]);
+        }
+    }
+}
