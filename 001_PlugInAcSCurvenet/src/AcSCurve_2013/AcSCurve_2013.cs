@@ -147,6 +147,10 @@ namespace AcSCurve
             double num7 = quad(num2) + quad(num4);
             double d = (quad(num6 / num5) - (num7 / num5));
             double num9 = 0.0;
+            if (Math.Abs(num5) < 1E-09)
+            {
+                return Math.Max(0.0, -num7 / (2.0 * num6)); //parallele Linien: die Gleichung ist linear
+            }
             if (d > 0.0)
             {
                 num9 = Math.Sqrt(d) - (num6 / num5);
