@@ -17,6 +17,7 @@ namespace AcSCurveHost
     {
         public static void Main(string[] args)
         {
+            Console.OutputEncoding = new System.Text.UTF8Encoding(false);
             string _dwg = Path.GetFullPath(args[0]);
             Document _doc = Application.DocumentManager.Open(_dwg, false, "");
 
