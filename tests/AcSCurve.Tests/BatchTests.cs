@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Teigha.DatabaseServices;
-using Teigha.Geometry;
 using Xunit;
 
 using AcApp = Bricscad.ApplicationServices.Application;
@@ -22,20 +20,8 @@ namespace AcSCurve.Tests
             string _dir = Path.Combine(Path.GetTempPath(), "AcSCurveBatch_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_dir);
             string[] _dwgs = { Path.Combine(_dir, "a.dwg"), Path.Combine(_dir, "b.dwg"), Path.Combine(_dir, "c.dwg") };
-            foreach (string _dwg in _dwgs.Take(2))
-            {
-                Database _db = new Database(true, true);
-                using (Transaction _tr = _db.TransactionManager.StartTransaction())
-                {
-                    BlockTable _bt = (BlockTable)_tr.GetObject(_db.BlockTableId, OpenMode.ForRead);
-                    BlockTableRecord _ms = (BlockTableRecord)_tr.GetObject(_bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
-                    Line _line = new Line(Point3d.Origin, new Point3d(10, 0, 0));
-                    _ms.AppendEntity(_line);
-                    _tr.AddNewlyCreatedDBObject(_line, true);
-                    _tr.Commit();
-                }
-                _db.SaveAs(_dwg, DwgVersion.Current);
-            }
+            File.WriteAllText(_dwgs[0], "LINE;0;256;0,0,0;10,0,0\n");
+            File.WriteAllText(_dwgs[1], "LINE;0;256;0,0,0;10,0,0\n");
             File.WriteAllText(_dwgs[2], "keine Zeichnung");
 
             var _doc = AcApp.DocumentManager.Open(_dwgs[0], false, "");
@@ -56,18 +42,9 @@ namespace AcSCurve.Tests
             };
 
             string _logPrefix = Path.GetDirectoryName(typeof(BatchTool).Assembly.Location) + "\\AcSCurve_LOG_";
-            TextReader _in = Console.In;
-            Console.SetIn(new StringReader(""));
-            try
-            {
-                _timer.Start();
-                BatchTool.RunToolBatch();
-            }
-            finally
-            {
-                Console.SetIn(_in);
-                _timer.Dispose();
-            }
+            _timer.Start();
+            CommandLine.Run("", () => BatchTool.RunToolBatch());
+            _timer.Dispose();
 
             string _log = Directory.GetFiles(Path.GetDirectoryName(_logPrefix), Path.GetFileName(_logPrefix) + "*.txt").OrderBy(File.GetLastWriteTime).Last();
             string[] _lines = File.ReadAllLines(_log);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using AcObjectExtensions;
 using Bricscad.ApplicationServices;
 using Bricscad.EditorInput;
@@ -38,8 +37,8 @@ namespace AcSCurve.Tests
         [Fact]
         public void Entsel_RejectsClassNotAllowed_AndAsksAgain()
         {
-            Document _doc = OpenDrawingWithLineAndCircle();
-            string _Out = Answer("5,6\n5,0\n", () =>
+            Document _doc = CommandLine.Open("LINE;0;256;0,0,0;10,0,0\nCIRCLE;0;256;5,5,0;1\n");
+            string _Out = CommandLine.Run("5,6\n5,0\n", () =>
             {
                 PromptEntityResult _Res = _Editor.dtEntsel(_doc.Editor, "\nLinie wählen: ", new List<Type> { typeof(Line), typeof(Polyline), typeof(Arc) });
                 Assert.Equal(PromptStatus.OK, _Res.Status);
@@ -54,57 +53,13 @@ namespace AcSCurve.Tests
         [Fact]
         public void GetDouble_AsksAgainOnZero_TakesDefaultOnEmptyInput()
         {
-            Document _doc = OpenDrawingWithLineAndCircle();
-            Answer("0\n\n", () =>
+            Document _doc = CommandLine.Open("");
+            CommandLine.Run("0\n\n", () =>
             {
                 PromptDoubleResult _Res = _Editor.dtGetDouble(_doc.Editor, "\nFaktor: ", 1.5, false, false);
                 Assert.Equal(PromptStatus.OK, _Res.Status);
                 Assert.Equal(1.5, _Res.Value);
             });
-        }
-
-        /// <summary>
-        /// Beantwortet die Eingabeaufforderungen mit _Input und liefert, was in die Befehlszeile geschrieben wurde
-        /// </summary>
-        private static string Answer(string _Input, Action _Action)
-        {
-            TextReader _In = Console.In;
-            TextWriter _Out = Console.Out;
-            StringWriter _Written = new StringWriter();
-            try
-            {
-                Console.SetIn(new StringReader(_Input));
-                Console.SetOut(_Written);
-                _Action();
-            }
-            finally
-            {
-                Console.SetIn(_In);
-                Console.SetOut(_Out);
-            }
-            return _Written.ToString();
-        }
-
-        /// <summary>
-        /// Zeichnung mit einer Linie (0,0)-(10,0) und einem Kreis um (5,5) mit r = 1 als aktives Dokument öffnen
-        /// </summary>
-        private static Document OpenDrawingWithLineAndCircle()
-        {
-            string _Path = Path.Combine(Path.GetTempPath(), "AcSCurveTests_" + Guid.NewGuid().ToString("N"), "rules.dwg");
-            Directory.CreateDirectory(Path.GetDirectoryName(_Path));
-            using (Database _db = new Database(true, true))
-            {
-                using (Transaction _tr = _db.TransactionManager.StartTransaction())
-                {
-                    BlockTable _bt = (BlockTable)_tr.GetObject(_db.BlockTableId, OpenMode.ForRead);
-                    BlockTableRecord _ms = (BlockTableRecord)_tr.GetObject(_bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
-                    _ms.dtAppendEntity(_tr, new Line(new Point3d(0, 0, 0), new Point3d(10, 0, 0)));
-                    _ms.dtAppendEntity(_tr, new Circle(new Point3d(5, 5, 0), Vector3d.ZAxis, 1));
-                    _tr.Commit();
-                }
-                _db.SaveAs(_Path, DwgVersion.Current);
-            }
-            return Application.DocumentManager.Open(_Path, false, "");
         }
     }
 }

@@ -11,27 +11,17 @@ namespace AcSCurve.Tests
 {
     public class LicenseTests
     {
-        private static string Run(Action _command)
-        {
-            TextWriter _stdout = Console.Out;
-            StringWriter _out = new StringWriter();
-            Console.SetOut(_out);
-            try { _command(); }
-            finally { Console.SetOut(_stdout); }
-            return _out.ToString();
-        }
-
         [Fact]
         public void AcSCurve_WaitsForTheCheck_ThenRefusesWithoutServer()
         {
             mInitialize._LizenzInProgress = true;
-            Assert.Contains(Res.LicenseInProgress, Run(() => new Commands().cmdCommand()));
+            Assert.Contains(Res.LicenseInProgress, CommandLine.Run("", () => new Commands().cmdCommand()));
 
             RenlaDexServiceClient.License.StartLicenseCheck("AcSCurve");
             while (mInitialize._LizenzInProgress) Thread.Sleep(20);
 
             Assert.False(mInitialize._IsLizensiert);
-            Assert.Contains(String.Format(CommonRes.LicenseError, "AcSCurve"), Run(() => new Commands().cmdCommand()));
+            Assert.Contains(String.Format(CommonRes.LicenseError, "AcSCurve"), CommandLine.Run("", () => new Commands().cmdCommand()));
         }
 
         [Fact]
@@ -44,7 +34,7 @@ namespace AcSCurve.Tests
                 try
                 {
                     Assert.Contains("listening", _process.StandardOutput.ReadLine());
-                    Assert.Contains(String.Format(CommonRes.NoLicense, "AcSCurve"), Run(() => new Commands().LizenzInfo()));
+                    Assert.Contains(String.Format(CommonRes.NoLicense, "AcSCurve"), CommandLine.Run("", () => new Commands().LizenzInfo()));
                     Assert.StartsWith("getLicenseInfoByMachineId(" + Environment.MachineName + ", AcSCurve, V14.000)", _process.StandardOutput.ReadLine());
                 }
                 finally { _process.Kill(); }

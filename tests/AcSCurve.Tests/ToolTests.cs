@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using AcObjectExtensions;
@@ -18,31 +17,10 @@ namespace AcSCurve.Tests
     {
         private const string _ZweiLinien = "LAYER;Strasse;3\nLINE;Strasse;1;0,0,0;10,0,0\nLINE;0;256;20,5,0;30,5,0\n";
 
-        /// <summary>
-        /// Öffnet die Zeichnung als aktives Dokument und beantwortet die Eingabeaufforderungen von _Action mit _Input
-        /// </summary>
-        private static Document Open(string _Drawing, string _Input, Action<Document> _Action)
-        {
-            string _Path = Path.Combine(Path.GetTempPath(), "AcSCurve_Tool_" + Guid.NewGuid().ToString("N") + ".dwg");
-            File.WriteAllText(_Path, _Drawing);
-            Document _doc = Application.DocumentManager.Open(_Path, false, "");
-            TextReader _In = Console.In;
-            TextWriter _Out = Console.Out;
-            Console.SetIn(new StringReader(_Input));
-            Console.SetOut(new StringWriter());
-            try { _Action(_doc); }
-            finally
-            {
-                Console.SetIn(_In);
-                Console.SetOut(_Out);
-                File.Delete(_Path);
-            }
-            return _doc;
-        }
-
         private static List<Arc> RunTool(string _Drawing, string _Input)
         {
-            Document _doc = Open(_Drawing, _Input, _d => Tool.RunTool(false, false));
+            Document _doc = CommandLine.Open(_Drawing);
+            CommandLine.Run(_Input, () => Tool.RunTool(false, false));
             using (Transaction _tr = _doc.Database.TransactionManager.StartTransaction())
             {
                 return _doc.Database.dtGetModelSpace(_tr).Cast<ObjectId>().Select(_id => _tr.GetObject(_id, OpenMode.ForRead)).OfType<Arc>().ToList();
@@ -75,24 +53,21 @@ namespace AcSCurve.Tests
         }
 
         [Theory]
-        [InlineData("LINE;0;256;0,0,0;10,0,0", "9,0", 10, 0, 0, 0)]
-        [InlineData("ARC;0;256;20,10,0;5;3.141592653589793;4.71238898038469", "19.9,5.1", 20, 5, 19, 5)]
-        [InlineData("ARC;0;256;20,10,0;5;3.141592653589793;4.71238898038469", "15.1,9.8", 15, 10, 15, 9)]
-        [InlineData("LWPOLYLINE;0;256;0;40,10,0;30,5,-0.5;20,5,0", "21,4.5", 20, 5, 20.6, 4.2)]
-        public void GetRelevantPoints_PickedEndAndDirectionIntoTheCurve(string _Entity, string _Pick, double _ex, double _ey, double _sx, double _sy)
+        [InlineData("LINE;0;256;0,0,0;10,0,0", 9, 0, 10, 0, 0, 0)]
+        [InlineData("ARC;0;256;20,10,0;5;3.141592653589793;4.71238898038469", 19.9, 5.1, 20, 5, 19, 5)]
+        [InlineData("ARC;0;256;20,10,0;5;3.141592653589793;4.71238898038469", 15.1, 9.8, 15, 10, 15, 9)]
+        [InlineData("LWPOLYLINE;0;256;0;40,10,0;30,5,-0.5;20,5,0", 21, 4.5, 20, 5, 20.6, 4.2)]
+        public void GetRelevantPoints_PickedEndAndDirectionIntoTheCurve(string _Entity, double _px, double _py, double _ex, double _ey, double _sx, double _sy)
         {
             MethodInfo _GetRelevantPoints = typeof(Tool).GetMethod("GetRelevantPoints", BindingFlags.NonPublic | BindingFlags.Static);
-            Open(_Entity + "\n", "", _doc =>
+            Document _doc = CommandLine.Open(_Entity + "\n");
+            using (Transaction _tr = _doc.Database.TransactionManager.StartTransaction())
             {
-                using (Transaction _tr = _doc.Database.TransactionManager.StartTransaction())
-                {
-                    string[] _xy = _Pick.Split(',');
-                    object[] _Args = { _tr, _doc.Database.dtGetModelSpace(_tr).Cast<ObjectId>().Single(), new Point3d(double.Parse(_xy[0]), double.Parse(_xy[1]), 0), null, null, true };
-                    Assert.True((bool)_GetRelevantPoints.Invoke(null, _Args));
-                    Assert.True(((Point3d)_Args[3]).DistanceTo(new Point3d(_ex, _ey, 0)) < 1e-9, "Endpunkt " + ((Point3d)_Args[3]).X + "," + ((Point3d)_Args[3]).Y);
-                    Assert.True(((Point3d)_Args[4]).DistanceTo(new Point3d(_sx, _sy, 0)) < 1e-9, "Richtung " + ((Point3d)_Args[4]).X + "," + ((Point3d)_Args[4]).Y);
-                }
-            });
+                object[] _Args = { _tr, _doc.Database.dtGetModelSpace(_tr).Cast<ObjectId>().Single(), new Point3d(_px, _py, 0), null, null, true };
+                Assert.True((bool)_GetRelevantPoints.Invoke(null, _Args));
+                Assert.True(((Point3d)_Args[3]).DistanceTo(new Point3d(_ex, _ey, 0)) < 1e-9, "Endpunkt");
+                Assert.True(((Point3d)_Args[4]).DistanceTo(new Point3d(_sx, _sy, 0)) < 1e-9, "Richtung ins Innere");
+            }
         }
     }
 }
