@@ -45,9 +45,7 @@ namespace AcSCurve.ToolMain
         {
             LanguageHandling.SetCurrentLanguageRessources();
 
-            Document _doc = Application.DocumentManager.MdiActiveDocument;
-            _db = _doc.Database;
-            _ed = _doc.Editor;
+            acMain.acMain._myInit();
 
             RegistryUpdate.RegisterForDemandLoading();
 
