@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Teigha.DatabaseServices;
 
@@ -14,14 +15,7 @@ namespace AcObjectExtensions
         /// <returns></returns>
         internal static ObjectIdCollection dtGetXrefs(this BlockTable _bt, Transaction _tr)
         {
-            ObjectIdCollection _Ids = new ObjectIdCollection();
-            foreach (ObjectId _Id in _bt)
-            {
-                BlockTableRecord _btr = (BlockTableRecord)_tr.GetObject(_Id, OpenMode.ForRead);
-                if (_btr.IsFromExternalReference || _btr.IsFromOverlayReference)
-                    _Ids.Add(_Id);
-            }
-            return _Ids;
+            return _bt.dtGetRecords(_tr, _btr => _btr.IsFromExternalReference || _btr.IsFromOverlayReference);
         }
         /// <summary>
         /// Gibt alle Layout-BlockTableRecords (Modelbereich und Papierbereiche) zurück
@@ -31,14 +25,7 @@ namespace AcObjectExtensions
         /// <returns></returns>
         internal static ObjectIdCollection dtGetLayouts(this BlockTable _bt, Transaction _tr)
         {
-            ObjectIdCollection _Ids = new ObjectIdCollection();
-            foreach (ObjectId _Id in _bt)
-            {
-                BlockTableRecord _btr = (BlockTableRecord)_tr.GetObject(_Id, OpenMode.ForRead);
-                if (_btr.IsLayout)
-                    _Ids.Add(_Id);
-            }
-            return _Ids;
+            return _bt.dtGetRecords(_tr, _btr => _btr.IsLayout);
         }
         /// <summary>
         /// Gibt alle Blöcke zurück, ohne Layouts und Xrefs
@@ -49,14 +36,7 @@ namespace AcObjectExtensions
         /// <returns></returns>
         internal static ObjectIdCollection dtGetBlocks(this BlockTable _bt, Transaction _tr, bool _IncludeAnonym)
         {
-            ObjectIdCollection _Ids = new ObjectIdCollection();
-            foreach (ObjectId _Id in _bt)
-            {
-                BlockTableRecord _btr = (BlockTableRecord)_tr.GetObject(_Id, OpenMode.ForRead);
-                if (!_btr.IsLayout && !_btr.IsFromExternalReference && !_btr.IsFromOverlayReference && (_IncludeAnonym || !_btr.IsAnonymous))
-                    _Ids.Add(_Id);
-            }
-            return _Ids;
+            return _bt.dtGetRecords(_tr, _btr => !_btr.IsLayout && !_btr.IsFromExternalReference && !_btr.IsFromOverlayReference && (_IncludeAnonym || !_btr.IsAnonymous));
         }
         /// <summary>
         /// Gibt die Namen aller Blöcke zurück, ohne Layouts und Xrefs
@@ -73,6 +53,20 @@ namespace AcObjectExtensions
                 _Names.Add(((BlockTableRecord)_tr.GetObject(_Id, OpenMode.ForRead)).Name);
             }
             return _Names;
+        }
+
+        /// <summary>
+        /// Gibt die BlockTableRecords zurück, die die Bedingung erfüllen
+        /// </summary>
+        private static ObjectIdCollection dtGetRecords(this BlockTable _bt, Transaction _tr, Func<BlockTableRecord, bool> _Bedingung)
+        {
+            ObjectIdCollection _Ids = new ObjectIdCollection();
+            foreach (ObjectId _Id in _bt)
+            {
+                if (_Bedingung((BlockTableRecord)_tr.GetObject(_Id, OpenMode.ForRead)))
+                    _Ids.Add(_Id);
+            }
+            return _Ids;
         }
         #endregion
     }
