@@ -27,11 +27,12 @@ namespace AcSCurveHost
             ExtensionApplicationAttribute _app = (ExtensionApplicationAttribute)_plugin.GetCustomAttribute(typeof(ExtensionApplicationAttribute));
             ((IExtensionApplication)Activator.CreateInstance(_app.Type)).Initialize();
 
+            var _resources = _plugin.GetManifestResourceNames().Where(_res => _res.EndsWith(".resources"))
+                .Select(_res => new ResourceManager(_res.Substring(0, _res.Length - ".resources".Length), _plugin)).ToList();
             var _commands = (from _type in _plugin.GetTypes()
                              from _method in _type.GetMethods()
                              from CommandMethodAttribute _cmd in _method.GetCustomAttributes(typeof(CommandMethodAttribute), false)
-                             let _localName = _cmd.LocalizedNameId == null ? null : _plugin.GetManifestResourceNames().Where(_res => _res.EndsWith(".resources"))
-                                 .Select(_res => new ResourceManager(_res.Substring(0, _res.Length - ".resources".Length), _plugin).GetString(_cmd.LocalizedNameId)).FirstOrDefault(_name => _name != null)
+                             let _localName = _cmd.LocalizedNameId == null ? null : _resources.Select(_rm => _rm.GetString(_cmd.LocalizedNameId)).FirstOrDefault(_name => _name != null)
                              select new { _names = new[] { _cmd.GlobalName.TrimStart('_'), _localName }, _method }).ToList();
 
             string _line;
