@@ -2048,6 +2048,7 @@ namespace AcObjectExtensions
                 {//_Elemente
                     BlockTableRecord _BTR = (BlockTableRecord)_tr.GetObject(_Id, OpenMode.ForRead);
                     String _Name = _BTR.Name;
+                    List<String> _BlockAttributes = new List<String>(_Attributes); //gefundene Tags gelten nur für diesen Block
                     foreach (ObjectId _InBld in _BTR)
                     {
                         Entity _En = (Entity)_tr.GetObject(_InBld, OpenMode.ForRead);
@@ -2070,14 +2071,14 @@ namespace AcObjectExtensions
                                         break;
                                     }
                                 }
-                                if (_Exits && !_Attributes.Contains(((AttributeDefinition)_En).Tag)) _Attributes.Add(((AttributeDefinition)_En).Tag);
+                                if (_Exits && !_BlockAttributes.Contains(((AttributeDefinition)_En).Tag)) _BlockAttributes.Add(((AttributeDefinition)_En).Tag);
                             }
                         }
                         _En.Close();
                     }
                     _BTR.Close();
                     Boolean _Ok = true;
-                    foreach (String _Attribute in _Attributes)
+                    foreach (String _Attribute in _BlockAttributes)
                     {//alle vollständig dann geht er los
                         if (!_Attribute.EndsWith("*"))
                         {

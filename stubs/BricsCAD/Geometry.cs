@@ -222,6 +222,9 @@ namespace Teigha.Geometry
         public double Radius { get; }
         public double StartAngle { get; }
         public double EndAngle { get; }
+        public Point2d StartPoint { get; }
+        public Point2d EndPoint { get; }
+        public bool IsClockWise { get; }
     }
     #endregion
 

@@ -12,10 +12,12 @@ namespace AcSCurve.Tests
     {
         /// <summary>
         /// Job 5 (hinter der Lizenzabfrage): Verzeichnis im DirectorySelector wählen, jede Zeichnung lesen und bearbeiten,
-        /// Log schreiben. Ohne Eingaben bricht jede Auswahl ab ([W01]); die defekte Datei ist nicht lesbar ([001]).
+        /// Log schreiben. Ohne Eingaben bricht jede Auswahl ab (kein Fehler); die defekte Datei ist nicht lesbar ([001])
+        /// und wird auch beim Sichern nicht überschrieben.
         /// </summary>
-        [Fact]
-        public void RunToolBatch_ListetLiestUndProtokolliertJedeZeichnung()
+        [Theory]
+        [InlineData(false)]
+        public void RunToolBatch_ListetLiestUndProtokolliertJedeZeichnung(bool _SAVEDRAWING)
         {
             string _dir = Path.Combine(Path.GetTempPath(), "AcSCurveBatch_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_dir);
@@ -43,20 +45,22 @@ namespace AcSCurve.Tests
 
             string _logPrefix = Path.GetDirectoryName(typeof(BatchTool).Assembly.Location) + "\\AcSCurve_LOG_";
             _timer.Start();
-            CommandLine.Run("", () => BatchTool.RunToolBatch());
+            CommandLine.Run("", () => BatchTool.RunToolBatch(_SAVEDRAWING));
             _timer.Dispose();
 
             string _log = Directory.GetFiles(Path.GetDirectoryName(_logPrefix), Path.GetFileName(_logPrefix) + "*.txt").OrderBy(File.GetLastWriteTime).Last();
             string[] _lines = File.ReadAllLines(_log);
             File.Delete(_log);
+            string _defekt = File.ReadAllText(_dwgs[2]);
             Directory.Delete(_dir, true);
 
             Assert.Equal(3, _listed);
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == BatchTool._ToolName);
             Assert.Equal(_dwgs, _lines.Select(l => l.Split('\t')[0]));
-            Assert.Contains("*ERROR*[W01]", _lines[0]);
-            Assert.Contains("*ERROR*[W01]", _lines[1]);
+            Assert.DoesNotContain("*ERROR*", _lines[0]);
+            Assert.DoesNotContain("*ERROR*", _lines[1]);
             Assert.Contains("*ERROR*[001]", _lines[2]);
+            Assert.Equal("keine Zeichnung", _defekt);
         }
     }
 }

@@ -50,6 +50,9 @@ namespace AcSCurve.Tests
             _Arcs = RunTool(_ZweiLinien, "9,0\n21,5\n1\n2\n");
             Assert.Contains(_Arcs, _a => Math.Abs(_a.Radius - 25.0 / 6) < 1e-9 && _a.Center.DistanceTo(new Point3d(10, 25.0 / 6, 0)) < 1e-9);
             Assert.Contains(_Arcs, _a => Math.Abs(_a.Radius - 50.0 / 6) < 1e-9 && _a.Center.DistanceTo(new Point3d(20, -10.0 / 3, 0)) < 1e-9);
+
+            //Abbruch der ersten Auswahl: kein Absturz, nichts gezeichnet
+            Assert.Empty(RunTool(_ZweiLinien, ""));
         }
 
         [Theory]

@@ -30,12 +30,12 @@ namespace AcSCurve
                 Point3d _sPoint = Point3d.Origin;
                 List<Type> list = new List<Type> { typeof(Line), typeof(Polyline), typeof(Arc) };
                 PromptEntityResult result = _Editor.dtEntsel(ToolMain.mInitialize._ed, "\nAnschlusslinie 1 wählen: ", list);
-                if (GetRelevantPoints(transaction, result.ObjectId, result.PickedPoint.TransformBy(ToolMain.mInitialize._ed.CurrentUserCoordinateSystem), out _ePoint, out _sPoint, true))
+                if (result.Status == PromptStatus.OK && GetRelevantPoints(transaction, result.ObjectId, result.PickedPoint.TransformBy(ToolMain.mInitialize._ed.CurrentUserCoordinateSystem), out _ePoint, out _sPoint, true))
                 {
                     Point3d point5 = Point3d.Origin;
                     Point3d point6 = Point3d.Origin;
                     PromptEntityResult result2 = _Editor.dtEntsel(ToolMain.mInitialize._ed, "\nAnschlusslinie 2 wählen: ", list);
-                    if (GetRelevantPoints(transaction, result2.ObjectId, result2.PickedPoint.TransformBy(ToolMain.mInitialize._ed.CurrentUserCoordinateSystem), out point6, out point5, false))
+                    if (result2.Status == PromptStatus.OK && GetRelevantPoints(transaction, result2.ObjectId, result2.PickedPoint.TransformBy(ToolMain.mInitialize._ed.CurrentUserCoordinateSystem), out point6, out point5, false))
                     {
                         PromptDoubleResult result3 = _Editor.dtGetDouble(ToolMain.mInitialize._ed, "\nVerhältnisfaktor Radius 1: ", 1.0, false, false);
                         if (result3.Status == PromptStatus.OK)

@@ -51,6 +51,25 @@ namespace AcObjectExtensions
                     }
                 }
 
+                //Vorangehende Kurve suchen, solange es eine gibt
+                _Gefunden = true;
+                while (_Gefunden && _Ende != _Start)
+                {
+                    _Gefunden = false;
+                    foreach (Curve _Prev in _Rest)
+                    {
+                        bool _Umgekehrt = _Prev.StartPoint == _Start;
+                        if (_Prev.EndPoint == _Start || _Umgekehrt)
+                        {
+                            _Start = _Umgekehrt ? _Prev.EndPoint : _Prev.StartPoint;
+                            _pl.AddVertexAt(0, _Start.dtToPoint2d(), dtGetBulge(_Prev, _Umgekehrt), 0, 0);
+                            _Rest.Remove(_Prev);
+                            _Gefunden = true;
+                            break;
+                        }
+                    }
+                }
+
                 if (_Ende == _Start)
                     _pl.Closed = true;
                 else

@@ -55,7 +55,7 @@ namespace AcObjectExtensions
                                 BlockTableRecord _btr51 = (BlockTableRecord)_tr.GetObject(_br.OwnerId, OpenMode.ForWrite);
                                 _BlockTableRecord.dtAppendEntity(_btr51, _tr, _Entity);
                                 _btr51.Close();
-                                _Entities.Add(_Entity);
+                                _Entities.Add(_CreateNewObjects ? (object)_Entity.ObjectId : _Entity);
                             }
                             catch { }
                         }
@@ -318,7 +318,10 @@ namespace AcObjectExtensions
                     Entity _childEntity = (Entity)_tr.GetObject(_o, OpenMode.ForWrite);
                     if (_childEntity.GetType() == typeof(BlockReference))
                     {
-                        _BlockReference.dtGetClippedObjects((BlockReference)_childEntity,_tr, out _EntitiesAussen, out _EntitiesInnen, _recursiv);
+                        List<Entity> _EntitiesInnenChild, _EntitiesAussenChild;
+                        _BlockReference.dtGetClippedObjects((BlockReference)_childEntity,_tr, out _EntitiesInnenChild, out _EntitiesAussenChild, _recursiv);
+                        _EntitiesInnen.AddRange(_EntitiesInnenChild);
+                        _EntitiesAussen.AddRange(_EntitiesAussenChild);
                     }
                 }
             }
@@ -330,6 +333,7 @@ namespace AcObjectExtensions
             {
                 foreach (object item in _EntitiesInThisContext)
                 {
+                    if (((ObjectId)item).IsErased) continue; //durch die Rekursion aufgelöster Block
                     Entity _childEntity = (Entity)_tr.GetObject((ObjectId)item, OpenMode.ForWrite);
                     _EntitiesInnen.Add(_childEntity);
                 }
@@ -341,6 +345,7 @@ namespace AcObjectExtensions
                 _ProgressMeter.Start("Clip Objects" + " (" + _EntitiesInThisContext.Count.ToString() + ")");
                 foreach (object item in _EntitiesInThisContext)
                 {
+                    if (((ObjectId)item).IsErased) continue; //durch die Rekursion aufgelöster Block
                     Entity _childEntity = (Entity)_tr.GetObject((ObjectId)item, OpenMode.ForWrite);
                     List<Entity> _EntitiesInnenChild = new List<Entity>();
                     List<Entity> _EntitiesÄußereChild = new List<Entity>();

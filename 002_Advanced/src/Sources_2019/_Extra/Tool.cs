@@ -52,7 +52,7 @@ namespace AcSCurve
 
                 PromptEntityResult _EntSel = _Editor.dtEntsel(mInitialize._ed, "\nAnschlusslinie 1 wählen: ", allowedEntities);
 
-                if (GetRelevantPoints(_Transaction, _EntSel.ObjectId, _EntSel.PickedPoint.TransformBy(mInitialize._ed.CurrentUserCoordinateSystem),
+                if (_EntSel.Status == PromptStatus.OK && GetRelevantPoints(_Transaction, _EntSel.ObjectId, _EntSel.PickedPoint.TransformBy(mInitialize._ed.CurrentUserCoordinateSystem),
                     out Anschluss1P1, out Anschluss1P2, true) == true)
                 {
                     Point3d Anschluss2P1, Anschluss2P2;
@@ -60,7 +60,7 @@ namespace AcSCurve
                     Anschluss2P2 = Point3d.Origin;
 
                     PromptEntityResult _EntSel2 = _Editor.dtEntsel(mInitialize._ed, "\nAnschlusslinie 2 wählen: ", allowedEntities);
-                    if (GetRelevantPoints(_Transaction, _EntSel2.ObjectId, _EntSel2.PickedPoint.TransformBy(mInitialize._ed.CurrentUserCoordinateSystem),
+                    if (_EntSel2.Status == PromptStatus.OK && GetRelevantPoints(_Transaction, _EntSel2.ObjectId, _EntSel2.PickedPoint.TransformBy(mInitialize._ed.CurrentUserCoordinateSystem),
                         out Anschluss2P1, out Anschluss2P2, false) == true)
                     {
 
@@ -153,15 +153,15 @@ namespace AcSCurve
                     if (parameter == _c.EndParam || parameter == _c.EndParam - 1)
                     {
                         _ePoint = _c.EndPoint;
-                        _sPoint = _c.GetPointAtParameter(_c.EndParam - 1);
-                        _DistOnCurve = _c.EndParam - .1;
+                        _sPoint = _c.GetPointAtParameter(Math.Max(_c.EndParam - 1, _c.StartParam));
+                        _DistOnCurve = Math.Max(_c.EndParam - .1, _c.StartParam);
                         Selektiert = true;
                     }
                     else if (parameter == _c.StartParam)
                     {
                         _ePoint = _c.StartPoint;
-                        _sPoint = _c.GetPointAtParameter(_c.StartParam + 1);
-                        _DistOnCurve = _c.StartParam + .1;
+                        _sPoint = _c.GetPointAtParameter(Math.Min(_c.StartParam + 1, _c.EndParam));
+                        _DistOnCurve = Math.Min(_c.StartParam + .1, _c.EndParam);
                         Selektiert = true;
                     }
                     if (Selektiert)

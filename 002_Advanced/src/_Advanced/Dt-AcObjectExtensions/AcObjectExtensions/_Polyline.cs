@@ -107,7 +107,7 @@ namespace AcObjectExtensions
                 _paramEnd = _paramEnd - 1;
 
             double _paramP1 = _paramStart;
-            while (_paramP1 <= _paramEnd)
+            while (_paramP1 <= (_Closed ? _paramEnd : _paramEnd - 2)) //offen: kein Umlauf über das Ende hinaus
             {
                 double _paramP = _paramP1 + 1;
                 if (_paramP > _paramEnd) _paramP = 0;
@@ -116,7 +116,7 @@ namespace AcObjectExtensions
                 bool _delete = false;
 
                 //überprüfen ob die aktuellen 3 Punkte kollinear sind
-                if ((_paramP == _paramEnd || _pl.GetBulgeAt(Convert.ToInt16(_paramP)) == 0) && (_paramP2 == _paramEnd || _pl.GetBulgeAt(Convert.ToInt16(_paramP2)) == 0))
+                if (_pl.GetBulgeAt(Convert.ToInt16(_paramP1)) == 0 && _pl.GetBulgeAt(Convert.ToInt16(_paramP)) == 0)
                 {
                     //überprüfen ob die Vektoren (Punkt1 zu Punkt2; Punkt2 zu Punkt3) in die selbe Richtung zeigen
                     Point3d _p1 = _pl.GetPointAtParameter(_paramP1);

@@ -64,7 +64,7 @@ namespace AcObjectExtensions
 
                     Region _currReg = _pline.dtConvertToRegion();
 
-                    if (hatchLoop.LoopType.CompareTo(HatchLoopTypes.External) > 0)
+                    if (hatchLoop.LoopType.HasFlag(HatchLoopTypes.External))
                     {
                         lstRegA.Add(_currReg);
                     }
@@ -88,8 +88,11 @@ namespace AcObjectExtensions
                         else if (_curve2d.GetType() == typeof(CircularArc2d))
                         {
                             CircularArc2d _circ2d = (CircularArc2d)_curve2d;
+                            //Arc läuft gegen den Uhrzeigersinn: einen Bogen im Uhrzeigersinn vom Endpunkt aus anlegen
+                            Point2d _von = _circ2d.IsClockWise ? _circ2d.EndPoint : _circ2d.StartPoint;
+                            double _Anfang = Math.Atan2(_von.Y - _circ2d.Center.Y, _von.X - _circ2d.Center.X);
                             Arc _arc = new Arc(_circ2d.Center.dtToPoint3d(), _circ2d.Radius,
-                                _circ2d.StartAngle, _circ2d.EndAngle);
+                                _Anfang, _Anfang + _circ2d.EndAngle - _circ2d.StartAngle);
 
                             dcInputObjects.Add(_arc);
                         }
@@ -102,7 +105,7 @@ namespace AcObjectExtensions
                         DBObjectCollection reg = Region.CreateFromCurves(tempDb);
                         Region preReg = (Region)reg[0];
 
-                        lstRegA.Add(preReg);
+                        (hatchLoop.LoopType.HasFlag(HatchLoopTypes.External) ? lstRegA : lstRegB).Add(preReg);
                     }
                     catch { }
 
