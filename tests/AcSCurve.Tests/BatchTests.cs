@@ -17,6 +17,7 @@ namespace AcSCurve.Tests
         /// </summary>
         [Theory]
         [InlineData(false)]
+        [InlineData(true)]
         public void RunToolBatch_ListetLiestUndProtokolliertJedeZeichnung(bool _SAVEDRAWING)
         {
             string _dir = Path.Combine(Path.GetTempPath(), "AcSCurveBatch_" + Guid.NewGuid().ToString("N"));

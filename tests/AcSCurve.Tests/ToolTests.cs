@@ -59,6 +59,7 @@ namespace AcSCurve.Tests
         [InlineData("LINE;0;256;0,0,0;10,0,0", 9, 0, 10, 0, 0, 0)]
         [InlineData("ARC;0;256;20,10,0;5;3.141592653589793;4.71238898038469", 19.9, 5.1, 20, 5, 19, 5)]
         [InlineData("ARC;0;256;20,10,0;5;3.141592653589793;4.71238898038469", 15.1, 9.8, 15, 10, 15, 9)]
+        [InlineData("ARC;0;256;20,10,0;5;3.141592653589793;3.641592653589793", 15.1, 9.8, 15, 10, 15, 9)]
         [InlineData("LWPOLYLINE;0;256;0;40,10,0;30,5,-0.5;20,5,0", 21, 4.5, 20, 5, 20.6, 4.2)]
         public void GetRelevantPoints_PickedEndAndDirectionIntoTheCurve(string _Entity, double _px, double _py, double _ex, double _ey, double _sx, double _sy)
         {

@@ -99,15 +99,15 @@ namespace AcSCurve
                     if ((num2 == curve.EndParam) || (num2 == (curve.EndParam - 1.0)))
                     {
                         _ePoint = curve.EndPoint;
-                        _sPoint = curve.GetPointAtParameter(curve.EndParam - 1.0);
-                        num6 = curve.EndParam - 0.1;
+                        _sPoint = curve.GetPointAtParameter(Math.Max(curve.EndParam - 1.0, curve.StartParam));
+                        num6 = Math.Max(curve.EndParam - 0.1, curve.StartParam);
                         flag = true;
                     }
                     else if (num2 == curve.StartParam)
                     {
                         _ePoint = curve.StartPoint;
-                        _sPoint = curve.GetPointAtParameter(curve.StartParam + 1.0);
-                        num6 = curve.StartParam + 0.1;
+                        _sPoint = curve.GetPointAtParameter(Math.Min(curve.StartParam + 1.0, curve.EndParam));
+                        num6 = Math.Min(curve.StartParam + 0.1, curve.EndParam);
                         flag = true;
                     }
                     if (flag)

@@ -71,8 +71,8 @@ namespace AcSCurve
                     }
                     finally
                     {
-                        //Only necessary if the drawing is to be saved
-                        if (_SAVEDRAWING)
+                        //Only necessary if the drawing is to be saved (and was read and worked without error)
+                        if (_SAVEDRAWING && !_HasError)
                         {
                             try
                             {
@@ -163,11 +163,11 @@ namespace AcSCurve
                         _LogEntry = _dwgFullPath;
 
                         //Zeichnung öffnen
-                        AcApp.DocumentManager.Open(_dwgFullPath, false, "");
+                        Document _OpenedDoc = AcApp.DocumentManager.Open(_dwgFullPath, false, "");
 
                         foreach (Document _doc in AcApp.DocumentManager)
                         {
-                            if (_doc.CommandInProgress.ToUpper() != _StartupCommand)
+                            if (_doc == _OpenedDoc && _doc.CommandInProgress.ToUpper() != _StartupCommand)
                             {
                                 _doc.PushDbmod();
                                 if (_SAVEDRAWING)
