@@ -1,5 +1,5 @@
 // Stand-in for BricsCAD V14's .NET API (TD_Mgd): namespace Teigha.DatabaseServices, symbol tables and dictionaries.
-// SymbolTable and its records (class names as in the host: NC14 compares GetType().Name), BlockTableRecord with
+// SymbolTable and its records (class names as in the host: _Database compares GetType().Name), BlockTableRecord with
 // AppendEntity and a restartable enumerator, LayerTableRecord (plain properties), DBDictionary.
 using System;
 using System.Collections;
