@@ -4,11 +4,9 @@ namespace AcSCurve
     using Teigha.DatabaseServices;
     using Bricscad.EditorInput;
     using Teigha.Geometry;
-    using csExtensions;
     using System;
     using System.Collections.Generic;
     using System.Reflection;
-    using System.Runtime.CompilerServices;
 
     internal class Tool : acMain.acMain
     {
@@ -24,106 +22,105 @@ namespace AcSCurve
         public static void RunTool(Database _db)
         {
             _Settings = Properties.Settings.Default;
-            using (Transaction transaction = _db.TransactionManager.StartTransaction())
+            using (Transaction _Transaction = _db.TransactionManager.StartTransaction())
             {
-                Point3d _ePoint = Point3d.Origin;
-                Point3d _sPoint = Point3d.Origin;
-                List<Type> list = new List<Type> { typeof(Line), typeof(Polyline), typeof(Arc) };
-                PromptEntityResult result = _Editor.dtEntsel(ToolMain.mInitialize._ed, "\nAnschlusslinie 1 wählen: ", list);
-                if (result.Status == PromptStatus.OK && GetRelevantPoints(transaction, result.ObjectId, result.PickedPoint.TransformBy(ToolMain.mInitialize._ed.CurrentUserCoordinateSystem), out _ePoint, out _sPoint, true))
+                Point3d Anschluss1P1 = Point3d.Origin;
+                Point3d Anschluss1P2 = Point3d.Origin;
+                List<Type> allowedEntities = new List<Type> { typeof(Line), typeof(Polyline), typeof(Arc) };
+                PromptEntityResult _EntSel = _Editor.dtEntsel(ToolMain.mInitialize._ed, "\nAnschlusslinie 1 wählen: ", allowedEntities);
+                if (_EntSel.Status == PromptStatus.OK && GetRelevantPoints(_Transaction, _EntSel.ObjectId, _EntSel.PickedPoint.TransformBy(ToolMain.mInitialize._ed.CurrentUserCoordinateSystem), out Anschluss1P1, out Anschluss1P2, true))
                 {
-                    Point3d point5 = Point3d.Origin;
-                    Point3d point6 = Point3d.Origin;
-                    PromptEntityResult result2 = _Editor.dtEntsel(ToolMain.mInitialize._ed, "\nAnschlusslinie 2 wählen: ", list);
-                    if (result2.Status == PromptStatus.OK && GetRelevantPoints(transaction, result2.ObjectId, result2.PickedPoint.TransformBy(ToolMain.mInitialize._ed.CurrentUserCoordinateSystem), out point6, out point5, false))
+                    Point3d Anschluss2P2 = Point3d.Origin;
+                    Point3d Anschluss2P1 = Point3d.Origin;
+                    PromptEntityResult _EntSel2 = _Editor.dtEntsel(ToolMain.mInitialize._ed, "\nAnschlusslinie 2 wählen: ", allowedEntities);
+                    if (_EntSel2.Status == PromptStatus.OK && GetRelevantPoints(_Transaction, _EntSel2.ObjectId, _EntSel2.PickedPoint.TransformBy(ToolMain.mInitialize._ed.CurrentUserCoordinateSystem), out Anschluss2P1, out Anschluss2P2, false))
                     {
-                        PromptDoubleResult result3 = _Editor.dtGetDouble(ToolMain.mInitialize._ed, "\nVerhältnisfaktor Radius 1: ", 1.0, false, false);
-                        if (result3.Status == PromptStatus.OK)
+                        PromptDoubleResult _Verhältnisfaktor1 = _Editor.dtGetDouble(ToolMain.mInitialize._ed, "\nVerhältnisfaktor Radius 1: ", 1.0, false, false);
+                        if (_Verhältnisfaktor1.Status == PromptStatus.OK)
                         {
-                            PromptDoubleResult result4 = _Editor.dtGetDouble(ToolMain.mInitialize._ed, "\nVerhältnisfaktor Radius 2: ", 1.0, false, false);
-                            if (result4.Status == PromptStatus.OK)
+                            PromptDoubleResult _Verhältnisfaktor2 = _Editor.dtGetDouble(ToolMain.mInitialize._ed, "\nVerhältnisfaktor Radius 2: ", 1.0, false, false);
+                            if (_Verhältnisfaktor2.Status == PromptStatus.OK)
                             {
-                                CalculatePoints(result3.Value, result4.Value, _ePoint, _sPoint, point6, point5, transaction, result.ObjectId);
+                                CalculatePoints(_Verhältnisfaktor1.Value, _Verhältnisfaktor2.Value, Anschluss1P1, Anschluss1P2, Anschluss2P1, Anschluss2P2, _Transaction, _EntSel.ObjectId);
                             }
                         }
                     }
                 }
-                transaction.Commit();
+                _Transaction.Commit();
             }
         }
 
         private static bool GetRelevantPoints(Transaction _tr, ObjectId _oid, Point3d _PickPoint, out Point3d _ePoint, out Point3d _sPoint, bool _First)
         {
-            bool flag = false;
+            bool Selektiert = false;
             _ePoint = Point3d.Origin;
             _sPoint = Point3d.Origin;
-            using (DBObject obj2 = _tr.GetObject(_oid, OpenMode.ForWrite, false, true))
+            using (DBObject _dbObj = _tr.GetObject(_oid, OpenMode.ForWrite, false, true))
             {
-                if (obj2.GetType() == typeof(Line))
+                if (_dbObj.GetType() == typeof(Line))
                 {
-                    Line line = (Line) obj2;
-                    Point3d closestPointTo = line.GetClosestPointTo(_PickPoint, false);
-                    if (closestPointTo.DistanceTo(line.EndPoint) < closestPointTo.DistanceTo(line.StartPoint))
+                    Line _l = (Line) _dbObj;
+                    Point3d _PointOnLine = _l.GetClosestPointTo(_PickPoint, false);
+                    if (_PointOnLine.DistanceTo(_l.EndPoint) < _PointOnLine.DistanceTo(_l.StartPoint))
                     {
-                        _sPoint = ((Line) obj2).StartPoint;
-                        _ePoint = ((Line) obj2).EndPoint;
+                        _sPoint = _l.StartPoint;
+                        _ePoint = _l.EndPoint;
                         return true;
                     }
-                    _sPoint = ((Line) obj2).EndPoint;
-                    _ePoint = ((Line) obj2).StartPoint;
+                    _sPoint = _l.EndPoint;
+                    _ePoint = _l.StartPoint;
                     return true;
                 }
-                if (typeof(Curve).IsAssignableFrom(obj2.GetType()) || (obj2.GetType() == typeof(Polyline)))
+                if (typeof(Curve).IsAssignableFrom(_dbObj.GetType()) || (_dbObj.GetType() == typeof(Polyline)))
                 {
-                    double num2;
-                    Curve curve = (Curve) obj2;
-                    Point3d point = curve.GetClosestPointTo(_PickPoint, false);
-                    double num = 0.0;
-                    double num3 = curve.GetDistanceAtParameter(curve.StartParam);
-                    double num4 = curve.GetDistanceAtParameter(curve.EndParam);
-                    double paramEps = curve.EndParam / num4;
-                    for (Point3d point2 = curve.GetPointAtDist(num); !_Double.dtEqual(point2.DistanceTo(point), 0.0, paramEps); point2 = curve.GetPointAtDist(num))
+                    double parameter;
+                    Curve _c = (Curve) _dbObj;
+                    Point3d _closestPoint = _c.GetClosestPointTo(_PickPoint, false);
+                    double _TotalDistanceFromStartPoint = 0.0;
+                    double _StartStreckeSelPoint = _c.GetDistanceAtParameter(_c.StartParam);
+                    double _EndStreckeSelPoint = _c.GetDistanceAtParameter(_c.EndParam);
+                    double paramEps = _c.EndParam / _EndStreckeSelPoint;
+                    for (Point3d _pointatdist = _c.GetPointAtDist(_TotalDistanceFromStartPoint); !_Double.dtEqual(_pointatdist.DistanceTo(_closestPoint), 0.0, paramEps); _pointatdist = _c.GetPointAtDist(_TotalDistanceFromStartPoint))
                     {
-                        num += paramEps;
+                        _TotalDistanceFromStartPoint += paramEps;
                     }
-                    num2 = curve.GetParameterAtDistance(num);
-                    if ((num - num3) < (num4 - num))
+                    parameter = _c.GetParameterAtDistance(_TotalDistanceFromStartPoint);
+                    if ((_TotalDistanceFromStartPoint - _StartStreckeSelPoint) < (_EndStreckeSelPoint - _TotalDistanceFromStartPoint))
                     {
-                        num2 = curve.StartParam;
+                        parameter = _c.StartParam;
                     }
                     else
                     {
-                        num2 = curve.EndParam;
+                        parameter = _c.EndParam;
                     }
-                    double num6 = 0.0;
-                    if ((num2 == curve.EndParam) || (num2 == (curve.EndParam - 1.0)))
+                    double _DistOnCurve = 0.0;
+                    if ((parameter == _c.EndParam) || (parameter == (_c.EndParam - 1.0)))
                     {
-                        _ePoint = curve.EndPoint;
-                        _sPoint = curve.GetPointAtParameter(Math.Max(curve.EndParam - 1.0, curve.StartParam));
-                        num6 = Math.Max(curve.EndParam - 0.1, curve.StartParam);
-                        flag = true;
+                        _ePoint = _c.EndPoint;
+                        _sPoint = _c.GetPointAtParameter(Math.Max(_c.EndParam - 1.0, _c.StartParam));
+                        _DistOnCurve = Math.Max(_c.EndParam - 0.1, _c.StartParam);
+                        Selektiert = true;
                     }
-                    else if (num2 == curve.StartParam)
+                    else if (parameter == _c.StartParam)
                     {
-                        _ePoint = curve.StartPoint;
-                        _sPoint = curve.GetPointAtParameter(Math.Min(curve.StartParam + 1.0, curve.EndParam));
-                        num6 = Math.Min(curve.StartParam + 0.1, curve.EndParam);
-                        flag = true;
+                        _ePoint = _c.StartPoint;
+                        _sPoint = _c.GetPointAtParameter(Math.Min(_c.StartParam + 1.0, _c.EndParam));
+                        _DistOnCurve = Math.Min(_c.StartParam + 0.1, _c.EndParam);
+                        Selektiert = true;
                     }
-                    if (flag)
+                    if (Selektiert)
                     {
-                        Vector3d objEx = curve.GetFirstDerivative(_ePoint).GetNormal();
-                        Vector3d result = _ePoint.GetVectorTo(curve.GetPointAtParameter(num6)).GetNormal();
-                        objEx.GetAngleTo(result);
-                        if (objEx.GetAngleTo(result) > 1.5707963267948966)
+                        Vector3d v_FirstDerivative = _c.GetFirstDerivative(_ePoint).GetNormal();
+                        Vector3d v_DirectionAtBegin = _ePoint.GetVectorTo(_c.GetPointAtParameter(_DistOnCurve)).GetNormal();
+                        if (v_FirstDerivative.GetAngleTo(v_DirectionAtBegin) > (Math.PI / 2))
                         {
-                            objEx = objEx.Negate();
+                            v_FirstDerivative = v_FirstDerivative.Negate();
                         }
-                        _sPoint = _ePoint.Add(objEx);
+                        _sPoint = _ePoint.Add(v_FirstDerivative);
                     }
                 }
             }
-            return flag;
+            return Selektiert;
         }
 
         private static double VectorBetrag(double dx, double dy)
@@ -138,111 +135,110 @@ namespace AcSCurve
 
         private static double GetRaduis(double p1x, double p1y, double p3x, double p3y, double m1x, double m1y, double m2x, double m2y, double F)
         {
-            double num = (m2x * F) - m1x;
-            double num2 = p3x - p1x;
-            double num3 = (m2y * F) - m1y;
-            double num4 = p3y - p1y;
-            double num5 = (((quad(num) + quad(num3)) - 1.0) - (2.0 * F)) - (1.0 * quad(F));
-            double num6 = (num * num2) + (num3 * num4);
-            double num7 = quad(num2) + quad(num4);
-            double d = (quad(num6 / num5) - (num7 / num5));
-            double num9 = 0.0;
-            if (Math.Abs(num5) < 1E-09)
+            double mxm11 = (m2x * F) - m1x;
+            double pxp1 = p3x - p1x;
+            double myml1 = (m2y * F) - m1y;
+            double pyp1 = p3y - p1y;
+            double quadnennder = (((quad(mxm11) + quad(myml1)) - 1.0) - (2.0 * F)) - (1.0 * quad(F));
+            double skalar1 = (mxm11 * pxp1) + (myml1 * pyp1);
+            double skalar2 = quad(pxp1) + quad(pyp1);
+            double under = (quad(skalar1 / quadnennder) - (skalar2 / quadnennder));
+            double ergebniss = 0.0;
+            if (Math.Abs(quadnennder) < 1E-09)
             {
-                return Math.Max(0.0, -num7 / (2.0 * num6)); //parallele Linien: die Gleichung ist linear
+                return Math.Max(0.0, -skalar2 / (2.0 * skalar1)); //parallele Linien: die Gleichung ist linear
             }
-            if (d > 0.0)
+            if (under > 0.0)
             {
-                num9 = Math.Sqrt(d) - (num6 / num5);
+                ergebniss = Math.Sqrt(under) - (skalar1 / quadnennder);
             }
-            return num9;
+            return ergebniss;
         }
 
         private static Point3d polar(Point3d _basis, Point3d _wp1, Point3d _wp2, double _L)
         {
-            Vector3d vector = new Vector3d(_L, 0.0, 0.0);
-            Plane orPlane = new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis);
-            double angle = _wp1.GetVectorTo(_wp2).AngleOnPlane(orPlane);
-            Vector3d vector2 = vector.RotateBy(angle, Vector3d.ZAxis);
-            return _basis.Add(vector2);
+            Vector3d lengthVector = new Vector3d(_L, 0.0, 0.0);
+            Plane plane = new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis);
+            double direction = _wp1.GetVectorTo(_wp2).AngleOnPlane(plane);
+            Vector3d polarVector = lengthVector.RotateBy(direction, Vector3d.ZAxis);
+            return _basis.Add(polarVector);
         }
 
         private static void DrawPoints(Point3d p1, Point3d p2, Point3d p3, Point3d p4, double p1x, double p1y, double p3x, double p3y, double v1dxn, double v1dx90n, double v2dxn, double v2dx90n, double _R, double F, int color, Transaction _tr, ObjectId _Object1)
         {
-            bool flag;
-            Point3d _Point = new Point3d(p1x + (_R * v1dx90n), p1y + (_R * v1dxn), 0.0);
-            Point3d d = new Point3d(p1x - (_R * v1dx90n), p1y - (_R * v1dxn), 0.0);
-            Point3d point5 = new Point3d(p3x + ((_R * F) * v2dx90n), p3y + ((_R * F) * v2dxn), 0.0);
-            Point3d point6 = new Point3d(p3x - ((_R * F) * v2dx90n), p3y - ((_R * F) * v2dxn), 0.0);
-            bool flag2 = false;
-            double num = 1E-05;
-            _MATH.dtInters(p1, p3, _Point, point5, false, out flag, out flag2);
-            if (_Double.dtEqual(_Point.DistanceTo(point5), _R + (_R * F), num) && !flag2)
+            bool outside;
+            Point3d M1_R = new Point3d(p1x + (_R * v1dx90n), p1y + (_R * v1dxn), 0.0);
+            Point3d M1__R = new Point3d(p1x - (_R * v1dx90n), p1y - (_R * v1dxn), 0.0);
+            Point3d M2_FR = new Point3d(p3x + ((_R * F) * v2dx90n), p3y + ((_R * F) * v2dxn), 0.0);
+            Point3d M2__FR = new Point3d(p3x - ((_R * F) * v2dx90n), p3y - ((_R * F) * v2dxn), 0.0);
+            bool parallel = false;
+            _MATH.dtInters(p1, p3, M1_R, M2_FR, false, out outside, out parallel);
+            if (_Double.dtEqual(M1_R.DistanceTo(M2_FR), _R + (_R * F), 1E-05) && !parallel)
             {
-                Point3d _wp = polar(_Point, _Point, point5, _R);
-                DrawArc(_Point, p1, p2, _wp, _R, color, _tr, _Object1);
-                DrawArc(point5, p3, p4, _wp, F * _R, color, _tr, _Object1);
+                Point3d c1 = polar(M1_R, M1_R, M2_FR, _R);
+                DrawArc(M1_R, p1, p2, c1, _R, color, _tr, _Object1);
+                DrawArc(M2_FR, p3, p4, c1, F * _R, color, _tr, _Object1);
             }
-            _MATH.dtInters(p1, p3, d, point6, false, out flag, out flag2);
-            if (_Double.dtEqual(d.DistanceTo(point6), _R + (_R * F), num) && !flag2)
+            _MATH.dtInters(p1, p3, M1__R, M2__FR, false, out outside, out parallel);
+            if (_Double.dtEqual(M1__R.DistanceTo(M2__FR), _R + (_R * F), 1E-05) && !parallel)
             {
-                Point3d point7 = polar(d, d, point6, _R);
-                DrawArc(d, p1, p2, point7, _R, color, _tr, _Object1);
-                DrawArc(point6, p3, p4, point7, F * _R, color, _tr, _Object1);
+                Point3d c2 = polar(M1__R, M1__R, M2__FR, _R);
+                DrawArc(M1__R, p1, p2, c2, _R, color, _tr, _Object1);
+                DrawArc(M2__FR, p3, p4, c2, F * _R, color, _tr, _Object1);
             }
-            _MATH.dtInters(p1, p3, _Point, point6, false, out flag, out flag2);
-            if (_Double.dtEqual(_Point.DistanceTo(point6), _R + (_R * F), num) && !flag2)
+            _MATH.dtInters(p1, p3, M1_R, M2__FR, false, out outside, out parallel);
+            if (_Double.dtEqual(M1_R.DistanceTo(M2__FR), _R + (_R * F), 1E-05) && !parallel)
             {
-                Point3d point8 = polar(_Point, _Point, point6, _R);
-                DrawArc(_Point, p1, p2, point8, _R, color, _tr, _Object1);
-                DrawArc(point6, p3, p4, point8, F * _R, color, _tr, _Object1);
+                Point3d c3 = polar(M1_R, M1_R, M2__FR, _R);
+                DrawArc(M1_R, p1, p2, c3, _R, color, _tr, _Object1);
+                DrawArc(M2__FR, p3, p4, c3, F * _R, color, _tr, _Object1);
             }
-            _MATH.dtInters(p1, p3, d, point5, false, out flag, out flag2);
-            if (_Double.dtEqual(d.DistanceTo(point5), _R + (_R * F), num) && !flag2)
+            _MATH.dtInters(p1, p3, M1__R, M2_FR, false, out outside, out parallel);
+            if (_Double.dtEqual(M1__R.DistanceTo(M2_FR), _R + (_R * F), 1E-05) && !parallel)
             {
-                Point3d point9 = polar(d, d, point5, _R);
-                DrawArc(d, p1, p2, point9, _R, color, _tr, _Object1);
-                DrawArc(point5, p3, p4, point9, F * _R, color, _tr, _Object1);
+                Point3d c4 = polar(M1__R, M1__R, M2_FR, _R);
+                DrawArc(M1__R, p1, p2, c4, _R, color, _tr, _Object1);
+                DrawArc(M2_FR, p3, p4, c4, F * _R, color, _tr, _Object1);
             }
         }
 
         private static void DrawArc(Point3d center, Point3d start, Point3d Plende, Point3d ende, double _R, int COLORindex, Transaction _tr, ObjectId _Object1)
         {
-            double num;
-            double num2;
-            Plane orPlane = new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis);
-            Vector3d vector = center.GetVectorTo(start);
-            num = vector.AngleOnPlane(orPlane);
-            Vector3d vector2 = center.GetVectorTo(ende);
-            num2 = vector2.AngleOnPlane(orPlane);
-            using (Arc arc = new Arc(center, _R, num, num2))
+            double _StartAngle;
+            double _EndAngle;
+            Plane plane = new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis);
+            Vector3d _Vector = center.GetVectorTo(start);
+            _StartAngle = _Vector.AngleOnPlane(plane);
+            Vector3d _Vector2 = center.GetVectorTo(ende);
+            _EndAngle = _Vector2.AngleOnPlane(plane);
+            using (Arc _Arc = new Arc(center, _R, _StartAngle, _EndAngle))
             {
-                if (arc.Length > 0.0)
+                if (_Arc.Length > 0.0)
                 {
-                    Vector3d v = ((Curve) arc).GetFirstDerivative(start).GetNormal();
-                    Vector3d vector4 = Plende.GetVectorTo(start).GetNormal();
-                    if (!v.Equals(vector4))
+                    Vector3d v_FirstDerivative = _Arc.GetFirstDerivative(start).GetNormal();
+                    Vector3d v_DirectionAtBegin = Plende.GetVectorTo(start).GetNormal();
+                    if (!v_FirstDerivative.Equals(v_DirectionAtBegin))
                     {
-                        arc.StartAngle = num2;
-                        arc.EndAngle = num;
+                        _Arc.StartAngle = _EndAngle;
+                        _Arc.EndAngle = _StartAngle;
                     }
-                    using (Entity entity = (Entity) _tr.GetObject(_Object1, OpenMode.ForRead))
+                    using (Entity _old = (Entity) _tr.GetObject(_Object1, OpenMode.ForRead))
                     {
-                        Dictionary<string, PropertyInfo> dictionary = new Dictionary<string, PropertyInfo>();
-                        foreach (PropertyInfo info in typeof(Entity).GetProperties())
+                        Dictionary<string, PropertyInfo> entityProperties = new Dictionary<string, PropertyInfo>();
+                        foreach (PropertyInfo _info in typeof(Entity).GetProperties())
                         {
-                            if (info.CanRead && info.CanWrite)
+                            if (_info.CanRead && _info.CanWrite)
                             {
-                                dictionary.Add(info.Name, info);
+                                entityProperties.Add(_info.Name, _info);
                             }
                         }
-                        foreach (PropertyInfo info2 in entity.GetType().GetProperties())
+                        foreach (PropertyInfo _inf in _old.GetType().GetProperties())
                         {
-                            if (info2.CanRead && (info2.CanWrite && dictionary.ContainsKey(info2.Name)))
+                            if (_inf.CanRead && (_inf.CanWrite && entityProperties.ContainsKey(_inf.Name)))
                             {
                                 try
                                 {
-                                    info2.SetValue(arc, info2.GetValue(entity, null), null);
+                                    _inf.SetValue(_Arc, _inf.GetValue(_old, null), null);
                                 }
                                 catch
                                 {
@@ -250,9 +246,9 @@ namespace AcSCurve
                             }
                         }
                     }
-                    using (BlockTableRecord record = _Database.dtGetModelSpace(ToolMain.mInitialize._db, _tr))
+                    using (BlockTableRecord _msp = _Database.dtGetModelSpace(ToolMain.mInitialize._db, _tr))
                     {
-                        _BlockTableRecord.dtAppendEntity(record, _tr, arc);
+                        _BlockTableRecord.dtAppendEntity(_msp, _tr, _Arc);
                     }
                 }
             }
@@ -260,59 +256,57 @@ namespace AcSCurve
 
         private static List<Point3d> CalculatePoints(double _fR1, double _fR2, Point3d _P1, Point3d _P2, Point3d _P3, Point3d _P4, Transaction _tr, ObjectId _Object1)
         {
-            double num5;
-            double num7;
-            double num8;
-            double num9;
-            double num10;
-            double num11;
-            double num3;
-            double num = _fR2;
-            double num2 = num / _fR1;
-            double x = _P1.X;
-            double y = _P1.Y;
-            double num15 = _P2.X;
-            double num16 = _P2.Y;
-            double num17 = _P3.X;
-            double num18 = _P3.Y;
-            double num19 = _P4.X;
-            double num20 = _P4.Y;
-            double num22 = num15 - x;
-            double num23 = num16 - y;
-            num3 = VectorBetrag(num22, num23);
-            double num13 = (num22 / num3);
-            double num24 = num19 - num17;
-            double num25 = num20 - num18;
-            double num14 = VectorBetrag(num24, num25);
-            num5 = (num24 / num14);
-            num7 = ((y - num16) / num3);
-            num8 = ((num18 - num20) / num14);
-            num9 = ((y - num16) / num3);
-            num10 = ((num15 - x) / num3);
-            num11 = ((num18 - num20) / num14);
-            double num26 = (num19 - num17) / num14;
-            double num27 = GetRaduis(x, y, num17, num18, num9, num10, num11, num26, num2);
-            DrawPoints(_P1, _P2, _P3, _P4, x, y, num17, num18, num13, num7, num5, num8, num27, num2, 1, _tr, _Object1);
-            num9 = -1.0 * ((y - num16) / num3);
-            num10 = -1.0 * ((num15 - x) / num3);
-            num11 = 1.0 * ((num18 - num20) / num14);
-            num26 = 1.0 * ((num19 - num17) / num14);
-            double num28 = GetRaduis(x, y, num17, num18, num9, num10, num11, num26, num2);
-            DrawPoints(_P1, _P2, _P3, _P4, x, y, num17, num18, num13, num7, num5, num8, num28, num2, 1, _tr, _Object1);
-            num9 = -1.0 * ((y - num16) / num3);
-            num10 = -1.0 * ((num15 - x) / num3);
-            num11 = -1.0 * ((num18 - num20) / num14);
-            num26 = -1.0 * ((num19 - num17) / num14);
-            double num29 = GetRaduis(x, y, num17, num18, num9, num10, num11, num26, num2);
-            DrawPoints(_P1, _P2, _P3, _P4, x, y, num17, num18, num13, num7, num5, num8, num29, num2, 1, _tr, _Object1);
-            num9 = 1.0 * ((y - num16) / num3);
-            num10 = 1.0 * ((num15 - x) / num3);
-            num11 = -1.0 * ((num18 - num20) / num14);
-            num26 = -1.0 * ((num19 - num17) / num14);
-            double num30 = GetRaduis(x, y, num17, num18, num9, num10, num11, num26, num2);
-            DrawPoints(_P1, _P2, _P3, _P4, x, y, num17, num18, num13, num7, num5, num8, num30, num2, 1, _tr, _Object1);
-            List<Point3d> list = new List<Point3d>();
-            return list;
+            double v2dxn;
+            double v1dx90n;
+            double v2dx90n;
+            double m1x;
+            double m1y;
+            double m2x;
+            double v1;
+            double _F = _fR2 / _fR1;
+            double p1x = _P1.X;
+            double p1y = _P1.Y;
+            double p2x = _P2.X;
+            double p2y = _P2.Y;
+            double p3x = _P3.X;
+            double p3y = _P3.Y;
+            double p4x = _P4.X;
+            double p4y = _P4.Y;
+            double v1dx = p2x - p1x;
+            double v1dy = p2y - p1y;
+            v1 = VectorBetrag(v1dx, v1dy);
+            double v1dxn = (v1dx / v1);
+            double v2dx = p4x - p3x;
+            double v2dy = p4y - p3y;
+            double v2 = VectorBetrag(v2dx, v2dy);
+            v2dxn = (v2dx / v2);
+            v1dx90n = ((p1y - p2y) / v1);
+            v2dx90n = ((p3y - p4y) / v2);
+            m1x = ((p1y - p2y) / v1);
+            m1y = ((p2x - p1x) / v1);
+            m2x = ((p3y - p4y) / v2);
+            double m2y = (p4x - p3x) / v2;
+            double R1 = GetRaduis(p1x, p1y, p3x, p3y, m1x, m1y, m2x, m2y, _F);
+            DrawPoints(_P1, _P2, _P3, _P4, p1x, p1y, p3x, p3y, v1dxn, v1dx90n, v2dxn, v2dx90n, R1, _F, 1, _tr, _Object1);
+            m1x = -1.0 * ((p1y - p2y) / v1);
+            m1y = -1.0 * ((p2x - p1x) / v1);
+            m2x = 1.0 * ((p3y - p4y) / v2);
+            m2y = 1.0 * ((p4x - p3x) / v2);
+            double R2 = GetRaduis(p1x, p1y, p3x, p3y, m1x, m1y, m2x, m2y, _F);
+            DrawPoints(_P1, _P2, _P3, _P4, p1x, p1y, p3x, p3y, v1dxn, v1dx90n, v2dxn, v2dx90n, R2, _F, 1, _tr, _Object1);
+            m1x = -1.0 * ((p1y - p2y) / v1);
+            m1y = -1.0 * ((p2x - p1x) / v1);
+            m2x = -1.0 * ((p3y - p4y) / v2);
+            m2y = -1.0 * ((p4x - p3x) / v2);
+            double R3 = GetRaduis(p1x, p1y, p3x, p3y, m1x, m1y, m2x, m2y, _F);
+            DrawPoints(_P1, _P2, _P3, _P4, p1x, p1y, p3x, p3y, v1dxn, v1dx90n, v2dxn, v2dx90n, R3, _F, 1, _tr, _Object1);
+            m1x = 1.0 * ((p1y - p2y) / v1);
+            m1y = 1.0 * ((p2x - p1x) / v1);
+            m2x = -1.0 * ((p3y - p4y) / v2);
+            m2y = -1.0 * ((p4x - p3x) / v2);
+            double R4 = GetRaduis(p1x, p1y, p3x, p3y, m1x, m1y, m2x, m2y, _F);
+            DrawPoints(_P1, _P2, _P3, _P4, p1x, p1y, p3x, p3y, v1dxn, v1dx90n, v2dxn, v2dx90n, R4, _F, 1, _tr, _Object1);
+            return new List<Point3d>();
         }
     }
 }
