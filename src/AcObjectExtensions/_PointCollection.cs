@@ -28,14 +28,14 @@ namespace AcObjectExtensions
         /// </summary>
         /// <param name="_PointCollection">Point2dCollection</param>
         /// <returns></returns>
-        internal static Point3dCollection dtToPoint2dCollection(this Point2dCollection _PointCollection)
+        internal static Point3dCollection dtToPoint3dCollection(this Point2dCollection _PointCollection)
         {
-            Point3dCollection _p2dc = new Point3dCollection();
+            Point3dCollection _p3dc = new Point3dCollection();
             foreach (Point2d p2d in _PointCollection)
             {
-                _p2dc.Add(new Point3d(p2d.X, p2d.Y, 0));
+                _p3dc.Add(new Point3d(p2d.X, p2d.Y, 0));
             }
-            return _p2dc;
+            return _p3dc;
         }
         /// <summary>
         /// Erstellt nur die Koordinatenlisten der Point3dCollection und liefert
@@ -182,11 +182,6 @@ namespace AcObjectExtensions
         /// <returns></returns>
         internal static Polyline3d dtCreatePolyline3dBy(this Point3dCollection _PointCollection, bool _Closing)
         {
-            DoubleCollection _bulges = new DoubleCollection();
-            foreach (Point3d pt3d in _PointCollection)
-            {
-                _bulges.Add(0);
-            }
             return new Polyline3d(Poly3dType.SimplePoly, _PointCollection, _Closing);
         }
         /// <summary>
@@ -337,14 +332,14 @@ namespace AcObjectExtensions
         /// </summary>
         /// <param name="_plist"></param>
         /// <returns></returns>
-        internal static Point2dCollection dtToPoint3dCollection(this List<Point2d> _plist)
+        internal static Point2dCollection dtToPoint2dCollection(this List<Point2d> _plist)
         {
-            Point2dCollection p3dC = new Point2dCollection();
+            Point2dCollection p2dC = new Point2dCollection();
             foreach (Point2d pt2d in _plist)
             {
-                p3dC.Add(pt2d);
+                p2dC.Add(pt2d);
             }
-            return p3dC;
+            return p2dC;
         }
 
         /// <summary>
@@ -354,7 +349,7 @@ namespace AcObjectExtensions
         /// </summary>
         /// <param name="_pcs"></param>
         /// <returns></returns>
-        internal static Point3dCollection dtRemoveDoops(this Point3dCollection _pcs)
+        internal static Point3dCollection dtRemoveDuplicates(this Point3dCollection _pcs)
         {
             Point3dCollection _p3c = new Point3dCollection();
             foreach (Point3d pt3d in _pcs)
@@ -388,7 +383,7 @@ namespace AcObjectExtensions
         /// <param name="_pcs"></param>
         /// <param name="_AuchWennNichtAufeinanderFolgend"></param>
         /// <returns></returns>
-        internal static Point3dCollection dtRemoveDoops(this Point3dCollection _pcs, bool _AuchWennNichtAufeinanderFolgend)
+        internal static Point3dCollection dtRemoveDuplicates(this Point3dCollection _pcs, bool _AuchWennNichtAufeinanderFolgend)
         {
             Point3dCollection _p3c = new Point3dCollection();
             foreach (Point3d pt3d in _pcs)
@@ -413,17 +408,17 @@ namespace AcObjectExtensions
                     }
                     else
                     {
-						// Prüfe, ob ein doops vorliegt
-						bool _noRepet = false;
+						// Prüfe, ob ein Duplikat vorliegt
+						bool _isDuplicate = false;
                         foreach (Point3d _p in _p3c)
                         {
                             if (_p.dtIsEqualTo(pt3d, 5e-06))
                             {
-                                _noRepet = true;
+                                _isDuplicate = true;
                                 break;
                             }
                         }
-                        if (!_noRepet)
+                        if (!_isDuplicate)
                         {
                             _p3c.Add(pt3d);
                         }
@@ -440,7 +435,7 @@ namespace AcObjectExtensions
         /// <returns></returns>
         internal static bool dtIsClockwise(this Point2dCollection _p2c)
         {
-            return GetIsClockwise(_p2c.dtToPoint2dCollection().dtToList());
+            return GetIsClockwise(_p2c.dtToPoint3dCollection().dtToList());
         }
         /// <summary>
         /// Evaluiert, ob die eingegebenen Punkte im Uhrzeigersinn angegeben sind.
@@ -468,9 +463,7 @@ namespace AcObjectExtensions
             {
                 _points.Add(_points[0]);
             }
-            Plane _plane = new Plane(new Point3d(0, 0, 0), new Vector3d(0, 0, 1));
-            List<float> _totalAngles = new List<float>();
-            List<Vector3d> _edgeUnitVectors = new List<Vector3d>();
+            List<Vector3d> _edgeVectors = new List<Vector3d>();
             Boolean _clockwise = true;
             float _pi2 = (float)(2 * Math.PI);
             int _pointCount = _points.Count;
@@ -482,46 +475,18 @@ namespace AcObjectExtensions
             {
                 Point3d _point1 = _points2[ii];
                 Point3d _point2 = _points2[ii + 1];
-                _edgeUnitVectors.Add(_point1.GetVectorTo(_point2));
+                _edgeVectors.Add(_point1.GetVectorTo(_point2));
             }
-            int _numberOfEdgeUnitVectors = _edgeUnitVectors.Count;
+            int _numberOfEdgeVectors = _edgeVectors.Count;
 
             float _totalTurnsAngle = 0;
 
-            for (int ii = 0; ii < _edgeUnitVectors.Count; ii++)
+            for (int ii = 0; ii < _edgeVectors.Count; ii++)
             {
-                Vector3d _rotationNullposVector = _edgeUnitVectors[ii].GetNormal();
-                float _rotationNullpos = (float)_rotationNullposVector.AngleOnPlane(_plane);
-                Vector3d _rotationVectorTmp = _edgeUnitVectors[ii].GetNormal();
-                Vector3d _rotationVector = _rotationVectorTmp.RotateBy(-1 * _rotationNullpos, new Vector3d(0, 0, 1));
-                Vector3d _negatedRotationVector = _rotationVector.GetNormal();
-                
-                float _rotation = (float)_negatedRotationVector.AngleOnPlane(_plane);
-                Vector3d _v_2Ndvector = new Vector3d();
-                    float _rotation2 = 0;
-                if (ii + 1 == _edgeUnitVectors.Count)
-                {
-                    Vector3d _rotation2nd1 = _edgeUnitVectors[0].GetNormal();
-                    _rotation2 = (float)_rotation2nd1.AngleOnPlane(_plane);
-                    _v_2Ndvector = _edgeUnitVectors[0].RotateBy(-1 * _rotationNullpos, new Vector3d(0, 0, 1));
-                }
-                else
-                {
-                    Vector3d _rotation2nd = _edgeUnitVectors[ii + 1].GetNormal();
-                    _rotation2 = (float)_rotation2nd.AngleOnPlane(_plane);
-                    _v_2Ndvector = _edgeUnitVectors[ii + 1].RotateBy(-1 * _rotationNullpos, new Vector3d(0, 0, 1));
-                }
-                
-                Vector3d _nextPointnotFlat = _v_2Ndvector.GetNormal();
-                float _angle = (float)_nextPointnotFlat.AngleOnPlane(_plane);
-                float _angle2 = (float)(_pi2 - _v_2Ndvector.AngleOnPlane(_plane));
-                
-                float _turnAngle = (float)_edgeUnitVectors[ii].GetAngleTo(_edgeUnitVectors[(ii + 1) % _numberOfEdgeUnitVectors]);
-                Vector3d _cross = _edgeUnitVectors[ii].CrossProduct(_edgeUnitVectors[(ii + 1) % _numberOfEdgeUnitVectors]);
+                float _turnAngle = (float)_edgeVectors[ii].GetAngleTo(_edgeVectors[(ii + 1) % _numberOfEdgeVectors]);
+                Vector3d _cross = _edgeVectors[ii].CrossProduct(_edgeVectors[(ii + 1) % _numberOfEdgeVectors]);
                 if (_cross.Z > 0) _turnAngle = -_turnAngle;
                 
-                float _angle3 = (float)(_angle2*(180/Math.PI));
-                _totalAngles.Add(_angle2);
                 _totalTurnsAngle = _totalTurnsAngle + _turnAngle;
             }
             _totalTurnsAngle = _totalTurnsAngle / _pi2;
@@ -542,9 +507,7 @@ namespace AcObjectExtensions
         internal static bool GetIsClockwiseALT(List<Point3d> _points)
         {
             // Empiricals toleranzen
-            Plane _plane = new Plane(new Point3d(0, 0, 0), new Vector3d(0, 0, 1));
-            List<double> _totalAngles = new List<double>();
-            List<Vector3d> _edgeUnitVectors = new List<Vector3d>();
+            List<Vector3d> _edgeVectors = new List<Vector3d>();
             Boolean _clockwise = true;
             Double _pi2 = 2 * Math.PI;
             int _pointCount = _points.Count;
@@ -556,42 +519,18 @@ namespace AcObjectExtensions
             {
                 Point3d _point1 = _points2[ii];
                 Point3d _point2 = _points2[ii + 1];
-                _edgeUnitVectors.Add(_point1.GetVectorTo(_point2));
+                _edgeVectors.Add(_point1.GetVectorTo(_point2));
             }
-            int _numberOfEdgeUnitVectors = _edgeUnitVectors.Count;
+            int _numberOfEdgeVectors = _edgeVectors.Count;
 
             double _totalTurnsAngle = 0;
 
-            for (int ii = 0; ii < _edgeUnitVectors.Count; ii++)
+            for (int ii = 0; ii < _edgeVectors.Count; ii++)
             {
-                Vector3d _rotationNullposVector = _edgeUnitVectors[ii].GetNormal();
-                double _rotationNullpos = _rotationNullposVector.AngleOnPlane(_plane);
-                Vector3d _rotationVector = _edgeUnitVectors[ii].GetNormal().RotateBy(-1 * _rotationNullpos, new Vector3d(0, 0, 1));
-                Vector3d _negatedRotationVector = _rotationVector.GetNormal();
-                double _rotation = _negatedRotationVector.AngleOnPlane(_plane);
-                Vector3d _v_2Ndvector = new Vector3d();
-                double _rotation2 = 0;
-                if (ii + 1 == _edgeUnitVectors.Count)
-                {
-                    Vector3d _rotation2nd1 = _edgeUnitVectors[0].GetNormal();
-                    _rotation2 = _rotation2nd1.AngleOnPlane(_plane);
-                    _v_2Ndvector = _edgeUnitVectors[0].RotateBy(-1 * _rotationNullpos, new Vector3d(0, 0, 1));
-                }
-                else
-                {
-                    Vector3d _rotation2nd = _edgeUnitVectors[ii + 1].GetNormal();
-                    _rotation2 = _rotation2nd.AngleOnPlane(_plane);
-                    _v_2Ndvector = _edgeUnitVectors[ii + 1].RotateBy(-1 * _rotationNullpos, new Vector3d(0, 0, 1));
-                }
-                Vector3d _nextPointnotFlat = _v_2Ndvector.GetNormal();
-                double _angle = _nextPointnotFlat.AngleOnPlane(_plane);
-                double _angle2 = _pi2 - _v_2Ndvector.AngleOnPlane(_plane);
-                double _turnAngle = _edgeUnitVectors[ii].GetAngleTo(_edgeUnitVectors[(ii + 1) % _numberOfEdgeUnitVectors]);
-                Vector3d _cross = _edgeUnitVectors[ii].CrossProduct(_edgeUnitVectors[(ii + 1) % _numberOfEdgeUnitVectors]);
+                double _turnAngle = _edgeVectors[ii].GetAngleTo(_edgeVectors[(ii + 1) % _numberOfEdgeVectors]);
+                Vector3d _cross = _edgeVectors[ii].CrossProduct(_edgeVectors[(ii + 1) % _numberOfEdgeVectors]);
                 if (_cross.Z > 0) _turnAngle = -_turnAngle;
 
-                double _angle3 = _angle2*(180/Math.PI);
-                _totalAngles.Add(_angle2);
                 _totalTurnsAngle = _totalTurnsAngle + _turnAngle;
             }
             _totalTurnsAngle = _totalTurnsAngle / _pi2;
