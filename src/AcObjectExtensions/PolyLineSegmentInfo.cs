@@ -124,11 +124,11 @@ namespace AcObjectExtensions
         /// <summary>
         /// Start Breite der Section der Polyline
         /// </summary>
-        public double StartWith { get { return _StartVertex.Width; } }
+        public double StartWidth { get { return _StartVertex.Width; } }
         /// <summary>
         /// Liefert die Breite vom letzten Punkt vom Section einer Polyline
         /// </summary>
-        public double EndWith { get { return _EndVertex.Width; } }
+        public double EndWidth { get { return _EndVertex.Width; } }
         /// <summary>
         /// Liefert die Wölbung vom ersten Punkt vom Section einer Polyline zurück.
         /// </summary>
@@ -191,21 +191,20 @@ namespace AcObjectExtensions
         {
             KeyValuePair<Curve, Curve> _kvp = new KeyValuePair<Curve, Curve>();
             Curve _kurve = GetAsCurve();
-            bool _isNotOk = true;
-            Type _t = _kurve.GetType();
+            bool _isOk = true;
             if (_kurve.GetType() == typeof(Line))
             {
-                if (Double.IsNaN(((Line)_kurve).Length) || ((Line)_kurve).Length == 0) _isNotOk = false;
+                if (Double.IsNaN(((Line)_kurve).Length) || ((Line)_kurve).Length == 0) _isOk = false;
             }
             if (_kurve.GetType() == typeof(Polyline2d))
             {
-                if (Double.IsNaN(((Polyline2d)_kurve).Length) || ((Polyline2d)_kurve).Length == 0) _isNotOk = false;
+                if (Double.IsNaN(((Polyline2d)_kurve).Length) || ((Polyline2d)_kurve).Length == 0) _isOk = false;
             }
             if (_kurve.GetType() == typeof(Polyline))
             {
-                if (Double.IsNaN(((Polyline)_kurve).Length) || ((Polyline)_kurve).Length == 0) _isNotOk = false;
+                if (Double.IsNaN(((Polyline)_kurve).Length) || ((Polyline)_kurve).Length == 0) _isOk = false;
             }
-            if (!_isNotOk)
+            if (!_isOk)
             {
                 return new KeyValuePair<Curve, Curve>(_kurve, _kurve);
             }
@@ -225,8 +224,6 @@ namespace AcObjectExtensions
                 Vector3d _v3dStart_ = _v3dStart.GetNormal();
                 Vector3d _v3dEnd = _kurve.GetSecondDerivative(0);
                 Vector3d _v3dEnd_ = _v3dEnd.GetNormal();
-                Vector3d _v3dHalf = _kurve.GetSecondDerivative(0.5);
-                Vector3d _v3dHalf_ = _v3dHalf.GetNormal();
                 Vector3d _v3dMid = _kurve.GetFirstDerivative(1);
                 Vector3d _v3dMid_ = _v3dMid.GetNormal();
                 Vector3d _v3dNormEnd = _kurve.GetSecondDerivative(1);
@@ -263,13 +260,12 @@ namespace AcObjectExtensions
                 double _w1_DegressAngleMid = _w1_StartV * 180 / Math.PI;
 
                 double _w2_EndVect = _v3dNormEnd_.AngleOnPlane(_plXY);
-                double _w2_DegressAngleMid = _w2_EndVect * 180 / Math.PI;
 
                 if (_w2_EndVect > Math.PI) _w1_StartV = 2 * Math.PI - _w1_StartV;
                 _w1_DegressAngleMid = _w1_StartV * 180 / Math.PI;
 
                 int _NumSegments = (int)Math.Floor(_w1_DegressAngleMid) + 1;
-                double _StepAngle = 1.0 / (double)_NumSegments;
+                double _StepAngle = 1.0 / _NumSegments;
                 int _NumJStart = _NumSegments;
 
                 Point3dCollection _pl1 = new Point3dCollection();
@@ -279,8 +275,6 @@ namespace AcObjectExtensions
                 double _w2 = _EndVertex.Width / 2;
                 double _wDiff = Math.Abs(_w1 - _w2);
                 double _wStep = _wDiff / _NumSegments;
-
-                if (_w1 > _w2) _wStep *= 1;
 
                 while (_NumSegments >= 0)
                 {

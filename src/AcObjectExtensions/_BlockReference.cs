@@ -24,7 +24,6 @@ namespace AcObjectExtensions
         /// <returns>Liste der Ergebnisentities (Hintergrundattribute, normale Entities, Hintergrundblöcke)</returns>
         internal static List<object> dtBurst(this BlockReference _br, Transaction _tr, bool _EraseBlockReference, bool _CreateNewObjects)
         {
-            Database _dbaseLocal = _br.Database;
             string _BrLayer = _br.Layer;
 
             List<object> _Entities = new List<object>();
@@ -52,9 +51,9 @@ namespace AcObjectExtensions
                         {
                             try
                             {
-                                BlockTableRecord _btr51 = (BlockTableRecord)_tr.GetObject(_br.OwnerId, OpenMode.ForWrite);
-                                _BlockTableRecord.dtAppendEntity(_btr51, _tr, _Entity);
-                                _btr51.Close();
+                                BlockTableRecord _br_OwnerBtr = (BlockTableRecord)_tr.GetObject(_br.OwnerId, OpenMode.ForWrite);
+                                _BlockTableRecord.dtAppendEntity(_br_OwnerBtr, _tr, _Entity);
+                                _br_OwnerBtr.Close();
                                 _Entities.Add(_CreateNewObjects ? (object)_Entity.ObjectId : _Entity);
                             }
                             catch { }
@@ -144,7 +143,6 @@ namespace AcObjectExtensions
 
         internal static List<object> dtBurstRecursiv(this BlockReference _br, Transaction _tr, bool _EraseBlockReference, bool _CreateNewObjects, ref List<object> _return)
         {
-            Database _dbaseLocal = _br.Database;
             List<object> _EntitiesNew = _br.dtBurst(_tr, _EraseBlockReference, _CreateNewObjects);
             if (_CreateNewObjects)
             {
@@ -255,8 +253,6 @@ namespace AcObjectExtensions
                     }
                     SpatialFilterDefinition _sfd = _sF.Definition;
                     Point2dCollection _p2dRaw = _sfd.GetPoints();
-                    Point3dCollection _p3dRaw = new Point3dCollection();
-                    DoubleCollection _dob = new DoubleCollection();
 
                     //bx - 1> Das ist die Matrix, die der Block von WCS nach OCS in den Einfügepunkt hinein transformiert, macht hier trotz der Transformationsreihenfolge Sinn, da PostMultplyBy verwendet wird
                     Matrix3d _TransformBlock2Target = _br.BlockTransform;
@@ -284,8 +280,6 @@ namespace AcObjectExtensions
                             Point3d _p3D = new Point3d(_p2D.X, _p2D.Y, 0);
                             _p3D = _p3D.TransformBy(_TransformBlock2Target);
                             _return.Add(_p3D);
-                            _p3dRaw.Add(_p3D);
-                            _dob.Add(0.0);
                         }
                     }
                 }
@@ -588,9 +582,9 @@ namespace AcObjectExtensions
             _maxPoint = new Point3d(); 
             try
             {
-                Extents3d _eee = _br.GeometricExtents;
-                _minPoint = _eee.MinPoint;
-                _maxPoint = _eee.MaxPoint;
+                Extents3d _Extents = _br.GeometricExtents;
+                _minPoint = _Extents.MinPoint;
+                _maxPoint = _Extents.MaxPoint;
                 _return = true;
 
             }

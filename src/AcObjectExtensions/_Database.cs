@@ -521,12 +521,12 @@ namespace AcObjectExtensions
                 if (_CreateIfDoesntExist)
                 {
                     LayerTable _lt = (LayerTable)_tr.GetObject(_db.LayerTableId, OpenMode.ForWrite);
-                    LayerTableRecord _tr1 = new LayerTableRecord();
-                    _tr1.Name = _Name;
-                    _lt.Add(_tr1);
-                    _tr.AddNewlyCreatedDBObject(_tr1, true);
-                    _Retval = _tr1.ObjectId;
-                    _tr1.Close();
+                    LayerTableRecord _LayerTableR = new LayerTableRecord();
+                    _LayerTableR.Name = _Name;
+                    _lt.Add(_LayerTableR);
+                    _tr.AddNewlyCreatedDBObject(_LayerTableR, true);
+                    _Retval = _LayerTableR.ObjectId;
+                    _LayerTableR.Close();
                     _lt.Close();
                 }
             }
@@ -547,13 +547,13 @@ namespace AcObjectExtensions
                 if (_CreateIfDoesntExist)
                 {
                     LayerTable _lt = (LayerTable)_tr.GetObject(_db.LayerTableId, OpenMode.ForWrite);
-                    LayerTableRecord _tr1 = new LayerTableRecord();
-                    _tr1.Name = _Name;
-                    _tr1.Color = _AcCol;
-                    _lt.Add(_tr1);
-                    _tr.AddNewlyCreatedDBObject(_tr1, true);
-                    _Retval = _tr1.ObjectId;
-                    _tr1.Close();
+                    LayerTableRecord _LayerTableR = new LayerTableRecord();
+                    _LayerTableR.Name = _Name;
+                    _LayerTableR.Color = _AcCol;
+                    _lt.Add(_LayerTableR);
+                    _tr.AddNewlyCreatedDBObject(_LayerTableR, true);
+                    _Retval = _LayerTableR.ObjectId;
+                    _LayerTableR.Close();
                     _lt.Close();
                 }
             }
@@ -575,14 +575,14 @@ namespace AcObjectExtensions
                 if (_CreateIfDoesntExist)
                 {
                     LayerTable _lt = (LayerTable)_tr.GetObject(_db.LayerTableId, OpenMode.ForWrite);
-                    LayerTableRecord _tr1 = new LayerTableRecord();
-                    _tr1.Name = _Name.Replace("*", "").Replace(":", "");
-                    _tr1.Color = _AcCol;
-                    _tr1.LinetypeObjectId = _LineTypeId;
-                    _lt.Add(_tr1);
-                    _tr.AddNewlyCreatedDBObject(_tr1, true);
-                    _Retval = _tr1.ObjectId;
-                    _tr1.Close();
+                    LayerTableRecord _LayerTableR = new LayerTableRecord();
+                    _LayerTableR.Name = _Name.Replace("*", "").Replace(":", "");
+                    _LayerTableR.Color = _AcCol;
+                    _LayerTableR.LinetypeObjectId = _LineTypeId;
+                    _lt.Add(_LayerTableR);
+                    _tr.AddNewlyCreatedDBObject(_LayerTableR, true);
+                    _Retval = _LayerTableR.ObjectId;
+                    _LayerTableR.Close();
                     _lt.Close();
                 }
             }
@@ -1499,19 +1499,19 @@ namespace AcObjectExtensions
                 try
                 {
                     LinetypeTable _LineTypeTable = _tr.GetObject(_db.LinetypeTableId, OpenMode.ForRead) as LinetypeTable;
-                    ObjectId _LIdh = ObjectId.Null;//Linientyp ermitteln
-                    try { _LIdh = _LineTypeTable[_LintypeName]; }
+                    ObjectId _LinetypeId = ObjectId.Null;//Linientyp ermitteln
+                    try { _LinetypeId = _LineTypeTable[_LintypeName]; }
                     catch { }
-                    if (_LIdh == ObjectId.Null)//den Linientyp laden
+                    if (_LinetypeId == ObjectId.Null)//den Linientyp laden
                     {
                         String _Loadfile = HostApplicationServices.Current.FindFile(_LineTypeFileName, _db, FindFileHint.Default);//LoadFile ermitteln
                         _db.LoadLineTypeFile(_LintypeName, _Loadfile);
                     }
-                    try { _LIdh = _LineTypeTable[_LintypeName]; }
+                    try { _LinetypeId = _LineTypeTable[_LintypeName]; }
                     catch { }//Linientyp ermitteln
-                    if (_LIdh != ObjectId.Null)
+                    if (_LinetypeId != ObjectId.Null)
                     {
-                        _LayerTableR.LinetypeObjectId = _LIdh;
+                        _LayerTableR.LinetypeObjectId = _LinetypeId;
                     }
                 }
                 catch (Teigha.Runtime.Exception _Ex)
@@ -1708,8 +1708,8 @@ namespace AcObjectExtensions
         {
             try
             {
-                ulong _Highpart = System.Convert.ToUInt64(_HandleStr, 16);
-                Teigha.DatabaseServices.Handle _Hand = new Teigha.DatabaseServices.Handle((long)_Highpart);
+                ulong _HandleValue = System.Convert.ToUInt64(_HandleStr, 16);
+                Teigha.DatabaseServices.Handle _Hand = new Teigha.DatabaseServices.Handle((long)_HandleValue);
                 ObjectId _RetId = _db.GetObjectId(false, _Hand, 0);
                 return _RetId;
             }
@@ -1892,11 +1892,11 @@ namespace AcObjectExtensions
         {
             ObjectIdCollection _Xrefids = new ObjectIdCollection();
             List<String> _RetStrings = new List<string>();
-            List<String> _RetStrings2 = new List<string>();
+            List<String> _UnlockedLayers = new List<string>();
             //Alle Layer unlocken (da evt. XRefs gelocked sind)
             using (Transaction _Tra = _db.TransactionManager.StartTransaction())
             {
-                _RetStrings2 = _db.dtLayerUnlockAll(_Tra);
+                _UnlockedLayers = _db.dtLayerUnlockAll(_Tra);
                 _Tra.Commit();
             }
             using (Transaction _Tra = _db.TransactionManager.StartTransaction())
@@ -1909,11 +1909,11 @@ namespace AcObjectExtensions
                 {
                     BlockTableRecord _TmpBlTaRe = (BlockTableRecord)_Tra.GetObject(_Xrefid, OpenMode.ForWrite);
                     _RetStrings.Add(_TmpBlTaRe.Name);
-                     Boolean _wither = _TmpBlTaRe.IsFromExternalReference || _TmpBlTaRe.IsFromOverlayReference;
+                     Boolean _IsXref = _TmpBlTaRe.IsFromExternalReference || _TmpBlTaRe.IsFromOverlayReference;
                     _TmpBlTaRe.Close();
                     ObjectIdCollection _Tmps = new ObjectIdCollection();
                     _Tmps.Add(_Xrefid);
-                    if (_wither)//Verhindert einen Fehler für Overlays
+                    if (_IsXref)//Verhindert einen Fehler für Overlays
                     {
                         try
                         {
@@ -1927,7 +1927,7 @@ namespace AcObjectExtensions
             }
             using (Transaction _Tra = _db.TransactionManager.StartTransaction())
             {
-                _db.dtLayerLock(_Tra, _RetStrings2);
+                _db.dtLayerLock(_Tra, _UnlockedLayers);
                 _Tra.Commit();
             }
             return _RetStrings;
@@ -2063,8 +2063,8 @@ namespace AcObjectExtensions
                                 Boolean _Exits = false;
                                 foreach (String _Attrz in _Attributes)
                                 {
-                                    String _tob = _Attrz.Substring(0, _Attrz.Length - 1);
-                                    if (_Attrz.EndsWith("*") && ((AttributeDefinition)_En).Tag.ToUpper().StartsWith(_tob.ToUpper()))
+                                    String _Prefix = _Attrz.Substring(0, _Attrz.Length - 1);
+                                    if (_Attrz.EndsWith("*") && ((AttributeDefinition)_En).Tag.ToUpper().StartsWith(_Prefix.ToUpper()))
                                     {
                                         _AttributeToUpperDictionary[((AttributeDefinition)_En).Tag.ToUpper()] = true;
                                         _Exits = true;

@@ -11,7 +11,7 @@ namespace AcSCurve.Tests
     public class BatchTests
     {
         /// <summary>
-        /// Job 5 (hinter der Lizenzabfrage): Verzeichnis im DirectorySelector wählen, jede Zeichnung lesen und bearbeiten,
+        /// Batch (hinter der Lizenzabfrage): Verzeichnis im DirectorySelector wählen, jede Zeichnung lesen und bearbeiten,
         /// Log schreiben. Ohne Eingaben bricht jede Auswahl ab (kein Fehler); die defekte Datei ist nicht lesbar ([001])
         /// und wird auch beim Sichern nicht überschrieben.
         /// </summary>
