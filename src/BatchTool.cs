@@ -135,7 +135,6 @@ namespace AcSCurve
             frmsExtensions.DirectorySelector _frmDirectorySelector = new frmsExtensions.DirectorySelector("Zeichnungsverzeichnis wählen","Zeichnungen die bearbeitet werden sollen:");
             if (_frmDirectorySelector.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                string _UserPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
                 string _LogPath = _frmDirectorySelector.SelectedPath;
                 _LogPath += (_LogPath.EndsWith("\\") ? "" : "\\");
                 _LogPath += "AcSCurve_LOG_" + DateTime.Now.ToLongDateString().Replace(".", "") +"_" + DateTime.Now.ToLongTimeString().Replace(":", "") + ".txt";

@@ -98,11 +98,11 @@ namespace AcObjectExtensions
                         }
                     }
 
-                    DBObjectCollection tempDb = dcInputObjects.dtJoinToPolyLine();
+                    DBObjectCollection joinedPolylines = dcInputObjects.dtJoinToPolyLine();
                     try
                     {
 
-                        DBObjectCollection reg = Region.CreateFromCurves(tempDb);
+                        DBObjectCollection reg = Region.CreateFromCurves(joinedPolylines);
                         Region preReg = (Region)reg[0];
 
                         (hatchLoop.LoopType.HasFlag(HatchLoopTypes.External) ? lstRegA : lstRegB).Add(preReg);

@@ -5,7 +5,6 @@ using Teigha.Geometry;
 using Teigha.BoundaryRepresentation;
 using csExtensions;
 using Teigha.Colors;
-using surface = Teigha.DatabaseServices;
 
 namespace AcObjectExtensions
 {
@@ -200,20 +199,20 @@ namespace AcObjectExtensions
             return _polyline.dtExtrude(_Length, 0);
         }
 
-        internal static SweptSurface dtExtrudeAsSurface(this Polyline _circ, double _Length)
+        internal static SweptSurface dtExtrudeAsSurface(this Polyline _polyline, double _Length)
         {
             SweptSurface _swpSfc = new SweptSurface();
-            Region _Region = _circ.dtConvertToRegion();
-            Line _LinEnt = new Line(_circ.StartPoint,_circ.StartPoint.Add( _circ.Normal.MultiplyBy(_Length) ) );
+            Region _Region = _polyline.dtConvertToRegion();
+            Line _LinEnt = new Line(_polyline.StartPoint,_polyline.StartPoint.Add( _polyline.Normal.MultiplyBy(_Length) ) );
             _swpSfc.CreateSweptSurface(_Region, _LinEnt, new SweepOptions());
             _Region.Dispose();
             _LinEnt.Dispose();
             return _swpSfc;
         }
 
-        internal static Solid3d dtExtrude(this Solid _polyline, double _Length, double _Verjüngungswinkel)
+        internal static Solid3d dtExtrude(this Solid _solid2d, double _Length, double _Verjüngungswinkel)
         {
-            using (Region _Region = _polyline.dtConvertToRegion())
+            using (Region _Region = _solid2d.dtConvertToRegion())
             {
                 Solid3d _solid = new Solid3d();
 
@@ -234,9 +233,9 @@ namespace AcObjectExtensions
             }
         }
 
-        internal static Solid3d dtExtrude(this Solid _polyline, double _Length)
+        internal static Solid3d dtExtrude(this Solid _solid2d, double _Length)
         {
-            return _polyline.dtExtrude(_Length, 0);
+            return _solid2d.dtExtrude(_Length, 0);
         }
 
         internal static Polyline dtOffset(this Polyline _pl, double _offset, bool _DisposePolyline)

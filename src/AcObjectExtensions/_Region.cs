@@ -28,7 +28,6 @@ namespace AcObjectExtensions
                 bool _done = false;
                 while (!_done && _curves.Count > 0)
                 {
-                    Int32 _numClosed = 0;
                     Int32 _numOpen = 0;
                     Int32 _firstOpen = -1;
 
@@ -49,7 +48,6 @@ namespace AcObjectExtensions
                             i--;
                             continue;
                         }
-                        _numClosed++;
 
                         if (_firstOpen == -1) _firstOpen = i;
                     }
@@ -138,7 +136,7 @@ namespace AcObjectExtensions
             {
                 double st;
                 if (arc.StartAngle > arc.EndAngle)
-                    st = arc.StartAngle - 8 * Math.Atan(1);
+                    st = arc.StartAngle - 2 * Math.PI;
                 else
                     st = arc.StartAngle;
                 bulge = Math.Tan((arc.EndAngle - st) / 4.0);

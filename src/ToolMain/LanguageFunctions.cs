@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Linq;
 
-using Microsoft.Win32;
 using AcSCurve.Resources;
 using Teigha.DatabaseServices;
 
@@ -11,18 +10,16 @@ namespace AcSCurve.ToolMain
     {
         internal static void SetCurrentLanguageRessources()
         {
-            RegistryKey key = Registry.CurrentUser;
-
             string keyName ="";
             if (HostApplicationServices.Current.GetType().GetProperty("RegistryProductRootKey") != null)
             { keyName = HostApplicationServices.Current.GetType().GetProperty("RegistryProductRootKey").GetValue(HostApplicationServices.Current, null).ToString(); }
             else
             { keyName = HostApplicationServices.Current.GetType().GetProperty("MachineRegistryProductRootKey").GetValue(HostApplicationServices.Current, null).ToString(); }
 
-            string[] s = keyName.Split('\\');
+            string[] _KeyParts = keyName.Split('\\');
 
             CultureInfo _information = new CultureInfo("de-DE");
-            if (s.Last().ToUpper().StartsWith("DE") == false)
+            if (_KeyParts.Last().ToUpper().StartsWith("DE") == false)
                 _information = new CultureInfo("en-US");
 
 
