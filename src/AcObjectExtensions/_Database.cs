@@ -298,31 +298,31 @@ namespace AcObjectExtensions
             ObjectId _SymbTableID = ObjectId.Null;
             switch (_SymbolTableName.ToUpper())
             {
-                case "LAYER":
+                case AcTableNames.Layer:
                     _SymbTableID = _db.LayerTableId;
                     break;
-                case "BLOCK":
+                case AcTableNames.Block:
                     _SymbTableID = _db.BlockTableId;
                     break;
-                case "STYLE":
+                case AcTableNames.Style:
                     _SymbTableID = _db.TextStyleTableId;
                     break;
-                case "LTYP":
+                case AcTableNames.LTyp:
                     _SymbTableID = _db.LinetypeTableId;
                     break;
-                case "APPID":
+                case AcTableNames.Appid:
                     _SymbTableID = _db.RegAppTableId;
                     break;
-                case "DIMSTYLE":
+                case AcTableNames.DimStyle:
                     _SymbTableID = _db.DimStyleTableId;
                     break;
-                case "VIEWPORT":
+                case AcTableNames.ViewPort:
                     _SymbTableID = _db.ViewportTableId;
                     break;
-                case "VIEW":
+                case AcTableNames.View:
                     _SymbTableID = _db.ViewTableId;
                     break;
-                case "UCS":
+                case AcTableNames.Ucs:
                     _SymbTableID = _db.UcsTableId;
                     break;
             }
@@ -474,7 +474,7 @@ namespace AcObjectExtensions
         /// <param name="_Name">Name des Bloecks</param>
         internal static BlockTableRecord dtGetBlockTableRecord(this Database _db, Transaction _tr, String _Name)
         {
-            BlockTableRecord _Retval = (BlockTableRecord)dtGetTableRecord(_db, _tr, "BLOCK", _Name, true);
+            BlockTableRecord _Retval = (BlockTableRecord)dtGetTableRecord(_db, _tr, AcTableNames.Block, _Name, true);
             return _Retval;
         }
         /// <summary>
@@ -484,7 +484,7 @@ namespace AcObjectExtensions
         /// <param name="_Name">Name des Bloecks</param>
         internal static ObjectId dtGetBlockTableRecordId(this Database _db, Transaction _tr, String _Name)
         {
-            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, "BLOCK", _Name, false);
+            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, AcTableNames.Block, _Name, false);
             return _Retval;
         }
         /// <summary>
@@ -494,7 +494,7 @@ namespace AcObjectExtensions
         /// <param name="_Name">Name des Layers</param>
         internal static LayerTableRecord dtGetLayerTableRecord(this Database _db, Transaction _tr, String _Name)
         {
-            LayerTableRecord _Retval = (LayerTableRecord)dtGetTableRecord(_db, _tr, "LAYER", _Name, true);
+            LayerTableRecord _Retval = (LayerTableRecord)dtGetTableRecord(_db, _tr, AcTableNames.Layer, _Name, true);
             return _Retval;
         }
         /// <summary>
@@ -504,7 +504,7 @@ namespace AcObjectExtensions
         /// <param name="_Name">Name des Layers</param>
         internal static ObjectId dtGetLayerTableRecordId(this Database _db, Transaction _tr, String _Name)
         {
-            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, "LAYER", _Name, false);
+            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, AcTableNames.Layer, _Name, false);
             return _Retval;
         }
         /// <summary>
@@ -515,7 +515,7 @@ namespace AcObjectExtensions
         /// <param name="_CreateIfDoesntExist">Wenn nicht vorhanden soll er erstellt werden</param>
         internal static ObjectId dtGetLayerTableRecord(this Database _db, Transaction _tr, String _Name, Boolean _CreateIfDoesntExist)
         {
-            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, "LAYER", _Name, false);
+            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, AcTableNames.Layer, _Name, false);
             if (_Retval == ObjectId.Null)
             {
                 if (_CreateIfDoesntExist)
@@ -541,7 +541,7 @@ namespace AcObjectExtensions
         /// <param name="_AcCol">FARBE</param>
         internal static ObjectId dtGetLayerTableRecord(this Database _db, Transaction _tr, String _Name, Boolean _CreateIfDoesntExist, Color _AcCol)
         {
-            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, "LAYER", _Name, false);
+            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, AcTableNames.Layer, _Name, false);
             if (_Retval == ObjectId.Null)
             {
                 if (_CreateIfDoesntExist)
@@ -569,7 +569,7 @@ namespace AcObjectExtensions
         /// <param name="_LineTypeId">LINETYPE</param>
         internal static ObjectId dtGetLayerTableRecord(this Database _db, Transaction _tr, String _Name, Boolean _CreateIfDoesntExist, Color _AcCol, ObjectId _LineTypeId)
         {
-            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, "LAYER", _Name.Replace("*", "").Replace(":", ""), false);
+            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, AcTableNames.Layer, _Name.Replace("*", "").Replace(":", ""), false);
             if (_Retval == ObjectId.Null)
             {
                 if (_CreateIfDoesntExist)
@@ -595,7 +595,7 @@ namespace AcObjectExtensions
         /// <param name="_Name">Name des Texstile</param>
         internal static TextStyleTableRecord dtGetTextStyleTableRecord(this Database _db, Transaction _tr, String _Name)
         {
-            TextStyleTableRecord _Retval = (TextStyleTableRecord)dtGetTableRecord(_db, _tr, "STYLE", _Name, true);
+            TextStyleTableRecord _Retval = (TextStyleTableRecord)dtGetTableRecord(_db, _tr, AcTableNames.Style, _Name, true);
             return _Retval;
         }
         /// <summary>
@@ -605,7 +605,7 @@ namespace AcObjectExtensions
         /// <param name="_Name">Name des Texstile</param>
         internal static ObjectId dtGetTextStyleTableRecordId(this Database _db, Transaction _tr, String _Name)
         {
-            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, "STYLE", _Name, false);
+            ObjectId _Retval = (ObjectId)dtGetTableRecord(_db, _tr, AcTableNames.Style, _Name, false);
             return _Retval;
         }
         /// <summary>
@@ -621,31 +621,31 @@ namespace AcObjectExtensions
             ObjectId _SymbTableID = ObjectId.Null;
             switch (_SymbolTableName.ToUpper())
             {
-                case "LAYER":
+                case AcTableNames.Layer:
                     _SymbTableID = _db.LayerTableId;
                     break;
-                case "BLOCK":
+                case AcTableNames.Block:
                     _SymbTableID = _db.BlockTableId;
                     break;
-                case "STYLE":
+                case AcTableNames.Style:
                     _SymbTableID = _db.TextStyleTableId;
                     break;
-                case "LTYP":
+                case AcTableNames.LTyp:
                     _SymbTableID = _db.LinetypeTableId;
                     break;
-                case "APPID":
+                case AcTableNames.Appid:
                     _SymbTableID = _db.RegAppTableId;
                     break;
-                case "DIMSTYLE":
+                case AcTableNames.DimStyle:
                     _SymbTableID = _db.DimStyleTableId;
                     break;
-                case "VIEWPORT":
+                case AcTableNames.ViewPort:
                     _SymbTableID = _db.ViewportTableId;
                     break;
-                case "VIEW":
+                case AcTableNames.View:
                     _SymbTableID = _db.ViewTableId;
                     break;
-                case "UCS":
+                case AcTableNames.Ucs:
                     _SymbTableID = _db.UcsTableId;
                     break;
             }
@@ -1724,15 +1724,15 @@ namespace AcObjectExtensions
         {
             for (Int32 _i = 0; _i <= 2; _i++)//Wenn Layer gelöscht wurden müssen viele neue Blöcke(*D1,*D2,...)gelöscht werden	
             {
-                _db.dtPurgeTable(_tr, "BLOCK");
-                _db.dtPurgeTable(_tr, "LAYER");
-                _db.dtPurgeTable(_tr, "STYLE");
-                _db.dtPurgeTable(_tr, "LTYP");
-                _db.dtPurgeTable(_tr, "APPID");
-                _db.dtPurgeTable(_tr, "DIMSTYLE");
-                _db.dtPurgeTable(_tr, "VIEWPORT");
-                _db.dtPurgeTable(_tr, "VIEW");
-                _db.dtPurgeTable(_tr, "UCS");
+                _db.dtPurgeTable(_tr, AcTableNames.Block);
+                _db.dtPurgeTable(_tr, AcTableNames.Layer);
+                _db.dtPurgeTable(_tr, AcTableNames.Style);
+                _db.dtPurgeTable(_tr, AcTableNames.LTyp);
+                _db.dtPurgeTable(_tr, AcTableNames.Appid);
+                _db.dtPurgeTable(_tr, AcTableNames.DimStyle);
+                _db.dtPurgeTable(_tr, AcTableNames.ViewPort);
+                _db.dtPurgeTable(_tr, AcTableNames.View);
+                _db.dtPurgeTable(_tr, AcTableNames.Ucs);
             }
         }
         /// <summary>
@@ -1745,31 +1745,31 @@ namespace AcObjectExtensions
             ObjectId _SymbTableID = ObjectId.Null;
             switch (_SymbolTableName.ToUpper())
             {
-                case "LAYER":
+                case AcTableNames.Layer:
                     _SymbTableID = _db.LayerTableId;
                     break;
-                case "BLOCK":
+                case AcTableNames.Block:
                     _SymbTableID = _db.BlockTableId;
                     break;
-                case "STYLE":
+                case AcTableNames.Style:
                     _SymbTableID = _db.TextStyleTableId;
                     break;
-                case "LTYP":
+                case AcTableNames.LTyp:
                     _SymbTableID = _db.LinetypeTableId;
                     break;
-                case "APPID":
+                case AcTableNames.Appid:
                     _SymbTableID = _db.RegAppTableId;
                     break;
-                case "DIMSTYLE":
+                case AcTableNames.DimStyle:
                     _SymbTableID = _db.DimStyleTableId;
                     break;
-                case "VIEWPORT":
+                case AcTableNames.ViewPort:
                     _SymbTableID = _db.ViewportTableId;
                     break;
-                case "VIEW":
+                case AcTableNames.View:
                     _SymbTableID = _db.ViewTableId;
                     break;
-                case "UCS":
+                case AcTableNames.Ucs:
                     _SymbTableID = _db.UcsTableId;
                     break;
             }
@@ -1807,15 +1807,15 @@ namespace AcObjectExtensions
         {
             for (Int32 _i = 0; _i <= 2; _i++)//Wenn Layer gelöscht wurden müssen neue Blöcke(*D1,*D2,...)gelöscht werden	
             {
-                _db.dtPurgeTableGetToPurgeItems(_tr, "BLOCK", ref _purgeableObjects);
-                _db.dtPurgeTableGetToPurgeItems(_tr, "LAYER", ref _purgeableObjects);
-                _db.dtPurgeTableGetToPurgeItems(_tr, "STYLE", ref _purgeableObjects);
-                _db.dtPurgeTableGetToPurgeItems(_tr, "LTYP", ref _purgeableObjects);
-                _db.dtPurgeTableGetToPurgeItems(_tr, "APPID", ref _purgeableObjects);
-                _db.dtPurgeTableGetToPurgeItems(_tr, "DIMSTYLE", ref _purgeableObjects);
-                _db.dtPurgeTableGetToPurgeItems(_tr, "VIEWPORT", ref _purgeableObjects);
-                _db.dtPurgeTableGetToPurgeItems(_tr, "VIEW", ref _purgeableObjects);
-                _db.dtPurgeTableGetToPurgeItems(_tr, "UCS", ref _purgeableObjects);
+                _db.dtPurgeTableGetToPurgeItems(_tr, AcTableNames.Block, ref _purgeableObjects);
+                _db.dtPurgeTableGetToPurgeItems(_tr, AcTableNames.Layer, ref _purgeableObjects);
+                _db.dtPurgeTableGetToPurgeItems(_tr, AcTableNames.Style, ref _purgeableObjects);
+                _db.dtPurgeTableGetToPurgeItems(_tr, AcTableNames.LTyp, ref _purgeableObjects);
+                _db.dtPurgeTableGetToPurgeItems(_tr, AcTableNames.Appid, ref _purgeableObjects);
+                _db.dtPurgeTableGetToPurgeItems(_tr, AcTableNames.DimStyle, ref _purgeableObjects);
+                _db.dtPurgeTableGetToPurgeItems(_tr, AcTableNames.ViewPort, ref _purgeableObjects);
+                _db.dtPurgeTableGetToPurgeItems(_tr, AcTableNames.View, ref _purgeableObjects);
+                _db.dtPurgeTableGetToPurgeItems(_tr, AcTableNames.Ucs, ref _purgeableObjects);
             }
         }
         /// <summary>
@@ -1829,31 +1829,31 @@ namespace AcObjectExtensions
             ObjectId _SymbTableID = ObjectId.Null;
             switch (_SymbolTableName.ToUpper())
             {
-                case "LAYER":
+                case AcTableNames.Layer:
                     _SymbTableID = _db.LayerTableId;
                     break;
-                case "BLOCK":
+                case AcTableNames.Block:
                     _SymbTableID = _db.BlockTableId;
                     break;
-                case "STYLE":
+                case AcTableNames.Style:
                     _SymbTableID = _db.TextStyleTableId;
                     break;
-                case "LTYP":
+                case AcTableNames.LTyp:
                     _SymbTableID = _db.LinetypeTableId;
                     break;
-                case "APPID":
+                case AcTableNames.Appid:
                     _SymbTableID = _db.RegAppTableId;
                     break;
-                case "DIMSTYLE":
+                case AcTableNames.DimStyle:
                     _SymbTableID = _db.DimStyleTableId;
                     break;
-                case "VIEWPORT":
+                case AcTableNames.ViewPort:
                     _SymbTableID = _db.ViewportTableId;
                     break;
-                case "VIEW":
+                case AcTableNames.View:
                     _SymbTableID = _db.ViewTableId;
                     break;
-                case "UCS":
+                case AcTableNames.Ucs:
                     _SymbTableID = _db.UcsTableId;
                     break;
             }
