@@ -21,7 +21,7 @@ namespace AcObjectExtensions
                 using (Brep _Brep = new Brep(_solid))
                 {
                     double _multiplier = 1;
-                    PointContainment _PointAvorPointB = PointContainment.Outside;
+                    PointContainment _PointBBeingBefore = PointContainment.Outside;
                     Point3d _PointBetween = _LinEnt.StartPoint;
 
 
@@ -55,7 +55,7 @@ namespace AcObjectExtensions
                             break;
                         }
 
-                        _PointAvorPointB = _PointBBeing;
+                        _PointBBeingBefore = _PointBBeing;
                         _Brep.GetPointContainment(_Point2, out _PointABeing);
                         if (_PointABeing != PointContainment.Outside)
                             _Brep.GetPointContainment(_Point3, out _PointBBeing);
@@ -78,7 +78,7 @@ namespace AcObjectExtensions
                         {
                             if (_PointABeing == PointContainment.Inside && _PointBBeing == PointContainment.Inside)  
                             {
-                                if (_PointAvorPointB != _PointBBeing)
+                                if (_PointBBeingBefore != _PointBBeing)
                                 {
                                     _multiplier = _multiplier * 10;
                                 }
@@ -90,7 +90,7 @@ namespace AcObjectExtensions
                             }
                             else if (_PointABeing == PointContainment.Inside && _PointBBeing == PointContainment.OnBoundary)
                             {
-                                if (_PointAvorPointB != _PointBBeing)
+                                if (_PointBBeingBefore != _PointBBeing)
                                 {
                                     _multiplier = _multiplier * 10;
                                 }
