@@ -254,7 +254,7 @@ namespace AcObjectExtensions
                 Vector3d _v3dBlg_ = _v3dBlg.GetNormal();
                 bool _LinksGekruemmt = !_v3dBlg_.IsCodirectionalTo(_v3dEnd_, new Tolerance(0.0005, 0.00005));
 
-                Plane _plXY = new Plane(new Point3d(_v3dStart_.X, _v3dStart_.Y, 0), new Point3d(0, 0, 0), new Point3d(_v3dEnd_.X, _v3dEnd_.Y, 0));
+                Plane _plXY = new Plane(new Point3d(_v3dStart_.X, _v3dStart_.Y, 0), Point3d.Origin, new Point3d(_v3dEnd_.X, _v3dEnd_.Y, 0));
 
                 double _w1_StartV = _v3dMid_.AngleOnPlane(_plXY);
                 double _w1_DegressAngleMid = _w1_StartV * 180 / Math.PI;

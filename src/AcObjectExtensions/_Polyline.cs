@@ -79,7 +79,6 @@ namespace AcObjectExtensions
             List<PolyLineSegmentInfo> _PolySegs = new List<PolyLineSegmentInfo>();
             double _paramEnd = _pl.EndParam;
             double _param = 0;
-            Point3dCollection _points = new Point3dCollection();
             while (_param < _paramEnd)
             {
                 PolyLineSegmentInfo _PolyLineSegmentInfo = new PolyLineSegmentInfo(_pl, Convert.ToInt32(_param), Convert.ToInt32(_param + 1));

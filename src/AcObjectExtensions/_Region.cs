@@ -19,7 +19,7 @@ namespace AcObjectExtensions
             DBObjectCollection _curves = new DBObjectCollection();
             reg.Explode(_curves);            
 
-            Plane _plane = new Plane(new Point3d(0, 0, 0), reg.Normal);
+            Plane _plane = new Plane(Point3d.Origin, reg.Normal);
 
 
             using (_plane)
@@ -28,7 +28,7 @@ namespace AcObjectExtensions
                 bool _done = false;
                 while (!_done && _curves.Count > 0)
                 {
-                    Int32 _numOpen = 0;
+                    Int32 _numNonCurves = 0;
                     Int32 _firstOpen = -1;
 
                     for (int i = 0; i < _curves.Count; i++)
@@ -36,7 +36,7 @@ namespace AcObjectExtensions
                         Curve _curv = _curves[i] as Curve;
                         if (_curv == null)
                         {
-                            _numOpen++;
+                            _numNonCurves++;
                             continue;
                         }
 
@@ -65,7 +65,7 @@ namespace AcObjectExtensions
                         Int32 _curNum = _curves.Count + 1;
 
                         // loop while we have no gaps and there are curves left
-                        while (_curves.Count > _numOpen && _curves.Count < _curNum)
+                        while (_curves.Count > _numNonCurves && _curves.Count < _curNum)
                         {
                             _curNum = _curves.Count;
                             foreach (DBObject _obj in _curves)
@@ -102,10 +102,10 @@ namespace AcObjectExtensions
 
                         // And add it to our collection
                         _Pls.Add(_pl);
-                        if (_curves.Count == _numOpen) _done = true;
+                        if (_curves.Count == _numNonCurves) _done = true;
                     }
                     // Leftovers
-                    if (_numOpen > 0 && _curves.Count > 0)
+                    if (_numNonCurves > 0 && _curves.Count > 0)
                     {
                         foreach (DBObject _obj in _curves)
                         {

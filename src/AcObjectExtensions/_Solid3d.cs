@@ -11,10 +11,9 @@ namespace AcObjectExtensions
     {
         internal static KeyValuePair<Point3d, Vector3d> dtGetIntersectWithLine(this Solid3d _solid, Transaction _tr, Line _LinEnt)
         {
-            KeyValuePair<Point3d, Vector3d> _PointWithNormal = new KeyValuePair<Point3d, Vector3d>(new Point3d(0, 0, 0), new Vector3d(0, 0, 0));
+            KeyValuePair<Point3d, Vector3d> _PointWithNormal = new KeyValuePair<Point3d, Vector3d>(Point3d.Origin, new Vector3d(0, 0, 0));
 
             Extents3d _Extents3d = _solid.GeometricExtents;
-            double _SolidLength = _Extents3d.MinPoint.GetVectorTo(_Extents3d.MaxPoint).Length;
 
             try
             {
@@ -47,8 +46,8 @@ namespace AcObjectExtensions
                     Vector3d _MittelVector = _Point2.GetVectorTo(_Point3);
                     Vector3d _MittelVectorNormalized = _MittelVector.GetNormal();
 
-                    PointContainment _currentPoint = PointContainment.Inside;
-                    while (_currentPoint != PointContainment.Outside)
+                    PointContainment _currentBeing = PointContainment.Inside;
+                    while (_currentBeing != PointContainment.Outside)
                     {
                         if (_multiplier >= 10000000000)
                         {
@@ -65,12 +64,12 @@ namespace AcObjectExtensions
                         {
                             if (_PointABeing == PointContainment.Outside)
                             {
-                                _currentPoint = _PointABeing;
+                                _currentBeing = _PointABeing;
                                 _PointBetween = _Point2;
                             }
                             else
                             {
-                                _currentPoint = _PointBBeing;
+                                _currentBeing = _PointBBeing;
                                 _PointBetween = _Point3;
                             }
                         }

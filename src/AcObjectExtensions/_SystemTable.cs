@@ -25,16 +25,16 @@ namespace AcObjectExtensions
 
         internal static ObjectId dtGetTableRecordId(this SymbolTable _lt, Transaction _tr, String _Name)
         {
-            ObjectId _TableRecord = ObjectId.Null;
+            ObjectId _TableRecordId = ObjectId.Null;
             try
             {
-                _TableRecord = _lt[_Name];
+                _TableRecordId = _lt[_Name];
             }
             catch
             {
 
             }
-            return _TableRecord;
+            return _TableRecordId;
         }
 
         internal static Dictionary<String, ObjectId> dtGetLayerTableRecord(this SymbolTable _lt, Transaction _tr)
