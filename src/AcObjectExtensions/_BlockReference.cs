@@ -27,7 +27,7 @@ namespace AcObjectExtensions
             string _BrLayer = _br.Layer;
 
             List<object> _Entities = new List<object>();
-            List<Entity> _Entities2 = new List<Entity>();
+            List<Entity> _BurstEntities = new List<Entity>();
             var _tmpScale = _br.ScaleFactors;
             if (!_tmpScale.IsProportional())
             {
@@ -85,7 +85,7 @@ namespace AcObjectExtensions
                                     if (_br_Content_Entity.Layer == "0")
                                     { _br_Content_Entity.Layer = _BrLayer; }
                                     _br_Content_Entity.TransformBy(_br.BlockTransform);
-                                    _Entities2.Add(_br_Content_Entity);
+                                    _BurstEntities.Add(_br_Content_Entity);
                                 }
                                 catch (Exception _ex)
                                 {
@@ -107,13 +107,13 @@ namespace AcObjectExtensions
                         item.Color = Teigha.Colors.Color.FromColorIndex(Teigha.Colors.ColorMethod.ByLayer, 256);
                         if (item.Layer == "0")
                         { item.Layer = _BrLayer; }
-                        _Entities2.Add(item);
+                        _BurstEntities.Add(item);
                     }
 
                     if (_CreateNewObjects)
                     {
                         BlockTableRecord _br_OwnerBtr = (BlockTableRecord)_tr.GetObject(_br_OwnerId, OpenMode.ForWrite);
-                        List<ObjectId> _EntitiesNew = _BlockTableRecord.dtAppendEntity(_br_OwnerBtr, _tr, _Entities2);
+                        List<ObjectId> _EntitiesNew = _BlockTableRecord.dtAppendEntity(_br_OwnerBtr, _tr, _BurstEntities);
                         _br_OwnerBtr.Close();
                         foreach (var item in _EntitiesNew)
                         {
@@ -122,7 +122,7 @@ namespace AcObjectExtensions
                     }
                     else
                     {
-                        foreach (var item in _Entities2)
+                        foreach (var item in _BurstEntities)
                         {
                             _Entities.Add(item);
                         }
@@ -413,11 +413,11 @@ namespace AcObjectExtensions
                     string _TextString = _AR.TextString;
                     if (_AttDefs.ContainsValue(_AR.Tag))
                     {
-                        foreach (KeyValuePair<ObjectId, string> _b in _AttDefs)
+                        foreach (KeyValuePair<ObjectId, string> _AttDefEntry in _AttDefs)
                         {
-                            if (_b.Value == _AR.Tag)
+                            if (_AttDefEntry.Value == _AR.Tag)
                             {
-                                AttributeDefinition _ad = (AttributeDefinition)_tr.GetObject(_b.Key, OpenMode.ForRead);
+                                AttributeDefinition _ad = (AttributeDefinition)_tr.GetObject(_AttDefEntry.Key, OpenMode.ForRead);
                                 _AR.SetAttributeFromBlock(_ad, _br.BlockTransform);
                                 _ad.Close();
                                 break;
@@ -455,11 +455,11 @@ namespace AcObjectExtensions
                     string _TextString = _AR.TextString;
                     if (_AttDefs.ContainsValue(_AR.Tag))
                     {
-                        foreach (KeyValuePair<ObjectId, string> _b in _AttDefs)
+                        foreach (KeyValuePair<ObjectId, string> _AttDefEntry in _AttDefs)
                         {
-                            if (_b.Value == _AR.Tag)
+                            if (_AttDefEntry.Value == _AR.Tag)
                             {
-                                AttributeDefinition _ad = (AttributeDefinition)_tr.GetObject(_b.Key, OpenMode.ForRead);
+                                AttributeDefinition _ad = (AttributeDefinition)_tr.GetObject(_AttDefEntry.Key, OpenMode.ForRead);
                                 _AR.SetAttributeFromBlock(_ad, _br.BlockTransform);
                                 _ad.Close();
                                 break;
@@ -543,19 +543,19 @@ namespace AcObjectExtensions
 
                 if (typeof(AttributeDefinition) == _DBO.GetType())
                 {
-                    AttributeDefinition item = (AttributeDefinition)_DBO;
-                    if (item.Constant == false)
+                    AttributeDefinition _AttDef = (AttributeDefinition)_DBO;
+                    if (_AttDef.Constant == false)
                     {
 
                         AttributeReference _ar = new AttributeReference();
-                        _ar.SetAttributeFromBlock(item, _br.BlockTransform);
+                        _ar.SetAttributeFromBlock(_AttDef, _br.BlockTransform);
 
-                        _ar.Position = item.Position.TransformBy(_BlockTransform);
+                        _ar.Position = _AttDef.Position.TransformBy(_BlockTransform);
                         try
                         {
-                            if (item.AlignmentPoint != new Point3d())
+                            if (_AttDef.AlignmentPoint != new Point3d())
                             {
-                                _ar.AlignmentPoint = item.AlignmentPoint.TransformBy(_BlockTransform);
+                                _ar.AlignmentPoint = _AttDef.AlignmentPoint.TransformBy(_BlockTransform);
                             }
                         }
                         catch { }
