@@ -53,9 +53,9 @@ namespace AcObjectExtensions
             }
             if (_UnderlayToRemove.Count == 0) return;
             #endregion
-            List<Type> _UnderlayToAdd = new List<Type>();
-            _UnderlayToAdd.Add(typeof(PdfReference));
-            ObjectIdCollection _AllUnderlayRefs = _db.dtGetAllObjectIds(_tr, _UnderlayToAdd);
+            List<Type> _RefTypes = new List<Type>();
+            _RefTypes.Add(typeof(PdfReference));
+            ObjectIdCollection _AllUnderlayRefs = _db.dtGetAllObjectIds(_tr, _RefTypes);
             #region Vorhandene überlagernde Grafikdefinitionen aus "Tobedeleted-Liste" entfernen
             foreach (ObjectId _UnderlayRefId in _AllUnderlayRefs)
             {
@@ -86,34 +86,34 @@ namespace AcObjectExtensions
         {
             ObjectId _ImageDictionaryId = _db.dtGetDBDictionary(_tr, "ACAD_IMAGE_DICT");
             if (_ImageDictionaryId == ObjectId.Null) return;
-            List<ObjectId> _RastPDFToRemove = new List<ObjectId>();
+            List<ObjectId> _ImageDefsToRemove = new List<ObjectId>();
             #region Alle Bestehde RasterImages in der eingebundenen DWG-Datei auflisten --> Entfernhlen
             using (DBDictionary _ImageDict = (DBDictionary)_tr.GetObject(_ImageDictionaryId, OpenMode.ForRead))
             {
-                foreach (DBDictionaryEntry _UnderlayDictItem in _ImageDict)
+                foreach (DBDictionaryEntry _ImageDictItem in _ImageDict)
                 {
-                    _RastPDFToRemove.Add(_UnderlayDictItem.Value);
+                    _ImageDefsToRemove.Add(_ImageDictItem.Value);
                 }
             }
-            if (_RastPDFToRemove.Count == 0) return;
+            if (_ImageDefsToRemove.Count == 0) return;
             #endregion
-            List<Type> _UnderlayToAdd = new List<Type>();
-            _UnderlayToAdd.Add(typeof(RasterImage));
-            ObjectIdCollection _AllImageRefs = _db.dtGetAllObjectIds(_tr, _UnderlayToAdd);
+            List<Type> _RefTypes = new List<Type>();
+            _RefTypes.Add(typeof(RasterImage));
+            ObjectIdCollection _AllImageRefs = _db.dtGetAllObjectIds(_tr, _RefTypes);
             #region Vorhande RasterImages aus Entfernenliste entfernen
             foreach (ObjectId _Id in _AllImageRefs)
             {
-                using (RasterImage _UnderlayRef = (RasterImage)_tr.GetObject(_Id, OpenMode.ForRead, false, true))
+                using (RasterImage _ImageRef = (RasterImage)_tr.GetObject(_Id, OpenMode.ForRead, false, true))
                 {
-                    if (_RastPDFToRemove.Contains(_UnderlayRef.ImageDefId))
+                    if (_ImageDefsToRemove.Contains(_ImageRef.ImageDefId))
                     {
-                        _RastPDFToRemove.Remove(_UnderlayRef.ImageDefId);
+                        _ImageDefsToRemove.Remove(_ImageRef.ImageDefId);
                     }
                 }
             }
             #endregion
             #region Die übrigen entfernen
-            foreach (ObjectId _RastImageDefId in _RastPDFToRemove)
+            foreach (ObjectId _RastImageDefId in _ImageDefsToRemove)
             {
                 using (RasterImageDef _RasterImageDef = (RasterImageDef)_tr.GetObject(_RastImageDefId, OpenMode.ForWrite))
                 {
@@ -849,21 +849,21 @@ namespace AcObjectExtensions
 
             try
             {
-                ObjectIdCollection _blockIds = new ObjectIdCollection();
+                ObjectIdCollection _symbolIds = new ObjectIdCollection();
 
-                ObjectId _srcLtId = _sourceDb.GetSymbolTableByClassName(_SymTableClassName);
+                ObjectId _srcTableId = _sourceDb.GetSymbolTableByClassName(_SymTableClassName);
                 ObjectId _TargetTableId = _db.GetSymbolTableByClassName(_SymTableClassName);
 
                 using (Transaction _trans = _sourceDb.TransactionManager.StartTransaction())
                 {
 
-                    SymbolTable _symTable = (SymbolTable)_trans.GetObject(_srcLtId, OpenMode.ForRead, false);
+                    SymbolTable _symTable = (SymbolTable)_trans.GetObject(_srcTableId, OpenMode.ForRead, false);
                     foreach (ObjectId _srcSymId in _symTable)
                     {
                         SymbolTableRecord _srcSymR = (SymbolTableRecord)_trans.GetObject(_srcSymId, OpenMode.ForRead, false);
                         if (_SymbolNamesForImportToUpper.Contains(_srcSymR.Name.ToUpper()))
                         {
-                            _blockIds.Add(_srcSymId);
+                            _symbolIds.Add(_srcSymId);
                         }
                         _srcSymR.Close();
                     }
@@ -871,18 +871,18 @@ namespace AcObjectExtensions
                     _symTable.Close();
                 }
 
-                if (_blockIds.Count > 0)
+                if (_symbolIds.Count > 0)
                 {
                     // Copy symbols to destination database
                     IdMapping _mapping = new IdMapping();
                     try
                     {
-                        _sourceDb.WblockCloneObjects(_blockIds, _TargetTableId, _mapping, DuplicateRecordCloning.Replace, false);
+                        _sourceDb.WblockCloneObjects(_symbolIds, _TargetTableId, _mapping, DuplicateRecordCloning.Replace, false);
                         _OK = true;
                     }
                     catch
                     {
-                        _sourceDb.WblockCloneObjects(_blockIds, _TargetTableId, _mapping, DuplicateRecordCloning.Ignore, false);
+                        _sourceDb.WblockCloneObjects(_symbolIds, _TargetTableId, _mapping, DuplicateRecordCloning.Ignore, false);
                         _OK = true;
                     }
                 }
@@ -979,11 +979,11 @@ namespace AcObjectExtensions
         {
             if (File.Exists(_SourceFileName))
             {
-                Database _Find = new Database(true, true);
-                _Find.ReadDwgFile(_SourceFileName, FileShare.Read, true, "");
-                _db.dtImportPlotSettings(_tr, _Find, _PlotSettingsName);
-                _Find.CloseInput(true);
-                _Find.Dispose();
+                Database _SourceDb = new Database(true, true);
+                _SourceDb.ReadDwgFile(_SourceFileName, FileShare.Read, true, "");
+                _db.dtImportPlotSettings(_tr, _SourceDb, _PlotSettingsName);
+                _SourceDb.CloseInput(true);
+                _SourceDb.Dispose();
             }
         }
         /// <summary>
@@ -1001,7 +1001,6 @@ namespace AcObjectExtensions
             {
                 ObjectId _plotId;
 
-                ObjectIdCollection _PSIds = new ObjectIdCollection();
                 if (_PlottSettingsName != "")
                 {
                     ObjectId _PlotSettingsDictId = _dbSource.PlotSettingsDictionaryId;
@@ -1016,7 +1015,6 @@ namespace AcObjectExtensions
                             _psln.CopyFrom(_ps);
                             _psln.AddToPlotSettingsDictionary(_db);
                             _psln.Close();
-                            _PSIds.Add(_plotId);
                            
                         }
                         _ps.Close();
@@ -1557,7 +1555,7 @@ namespace AcObjectExtensions
         /// <param name="_LayerToLock">Die Layer die gesperrt werden sowllen</param>
         internal static void dtLayerLock(this Database _db, Transaction _tr, List<String> _LayerToLock)
         { _db.dtLayerLock(_tr, _LayerToLock, true); }
-        internal static void dtLayerLock(this Database _db, Transaction _tr, List<String> _LayerToLock, Boolean _Unlock)
+        internal static void dtLayerLock(this Database _db, Transaction _tr, List<String> _LayerToLock, Boolean _Lock)
         {
             Dictionary<String, ObjectId> _Layers = _db.dtGetLayers(_tr);
             foreach (String _LayerName in _LayerToLock)
@@ -1566,7 +1564,7 @@ namespace AcObjectExtensions
                 {
                     ObjectId _Id = _Layers[_LayerName];
                     LayerTableRecord _LTR = (LayerTableRecord)_tr.GetObject(_Id, OpenMode.ForWrite);
-                    _LTR.IsLocked = _Unlock;
+                    _LTR.IsLocked = _Lock;
                     _LTR.Close();
                 }
             }
@@ -1575,13 +1573,13 @@ namespace AcObjectExtensions
         /// Friert die angegebenen Layer ein
         /// </summary>
         /// <param name="_db"></param>
-        /// <param name="_LayerToLock">Die Layer die eingefroren werden sollen</param>
-        internal static void dtLayerFreeze(this Database _db, Transaction _tr, List<String> _LayerToLock)
-        { _db.dtLayerFreeze(_tr, _LayerToLock, false); }
-        internal static void dtLayerFreeze(this Database _db, Transaction _tr, List<String> _LayerToLock, Boolean _Tauen)
+        /// <param name="_LayerToFreeze">Die Layer die eingefroren werden sollen</param>
+        internal static void dtLayerFreeze(this Database _db, Transaction _tr, List<String> _LayerToFreeze)
+        { _db.dtLayerFreeze(_tr, _LayerToFreeze, false); }
+        internal static void dtLayerFreeze(this Database _db, Transaction _tr, List<String> _LayerToFreeze, Boolean _Tauen)
         {
             Dictionary<String, ObjectId> _Layers = _db.dtGetLayers(_tr);
-            foreach (String _LayerName in _LayerToLock)
+            foreach (String _LayerName in _LayerToFreeze)
             {
                 if (_Layers.ContainsKey(_LayerName))
                 {
@@ -1596,13 +1594,13 @@ namespace AcObjectExtensions
         /// Setzt Layer in der angegebene Datenbank aus
         /// </summary>
         /// <param name="_db"></param>
-        /// <param name="_LayerToLock">Namen der zubehandelnden Layer</param>
-        internal static void dtLayerOff(this Database _db, Transaction _tr, List<String> _LayerToLock)
-        { _db.dtLayerOff(_tr, _LayerToLock, false); }
-        internal static void dtLayerOff(this Database _db, Transaction _tr, List<String> _LayerToLock, Boolean _On)
+        /// <param name="_LayerToSwitchOff">Namen der zubehandelnden Layer</param>
+        internal static void dtLayerOff(this Database _db, Transaction _tr, List<String> _LayerToSwitchOff)
+        { _db.dtLayerOff(_tr, _LayerToSwitchOff, false); }
+        internal static void dtLayerOff(this Database _db, Transaction _tr, List<String> _LayerToSwitchOff, Boolean _On)
         {
             Dictionary<String, ObjectId> _Layers = _db.dtGetLayers(_tr);
-            foreach (String _LayerName in _LayerToLock)
+            foreach (String _LayerName in _LayerToSwitchOff)
             {
                 if (_Layers.ContainsKey(_LayerName))
                 {
@@ -1980,14 +1978,14 @@ namespace AcObjectExtensions
         {
             using (Transaction _Tra = _db.TransactionManager.StartTransaction())
             {
-                ObjectId _Temp = _LayoutId;
+                ObjectId _LayoutObjId = _LayoutId;
                 if (_IdIsBlocktableRecordId)
                 {
                     BlockTableRecord _BlockTableRec = (BlockTableRecord)_Tra.GetObject(_LayoutId, OpenMode.ForRead);
-                    _Temp = _BlockTableRec.LayoutId;
+                    _LayoutObjId = _BlockTableRec.LayoutId;
                     _BlockTableRec.Close();
                 }
-                Layout _Layout = (Layout)_Tra.GetObject(_Temp, OpenMode.ForRead);
+                Layout _Layout = (Layout)_Tra.GetObject(_LayoutObjId, OpenMode.ForRead);
                 String _LayoutName = _Layout.LayoutName;
                 _Layout.Close();
                 Application.SetSystemVariable("CTAB", _LayoutName);
@@ -2150,8 +2148,8 @@ namespace AcObjectExtensions
             try
             {
                 // Retrieve the block table from the database
-                ObjectId _btrId = _db.BlockTableId;
-                _bt = (BlockTable)_btrId.Open(OpenMode.ForRead);
+                ObjectId _btId = _db.BlockTableId;
+                _bt = (BlockTable)_btId.Open(OpenMode.ForRead);
 
                 // Retrieve the paper/model space record 
                 //from the block table 
@@ -2240,9 +2238,9 @@ namespace AcObjectExtensions
         /// <param name="_EntityIdsForChangeLayer"></param>
         internal static void dtMergeLayer(this Database _db, Transaction _tr, String _vonLayer, String _nachLayer, ObjectIdCollection _EntityIdsForChangeLayer)
         {
-            LayerTableRecord _vonLayerTr = _db.dtGetLayerTableRecord(_tr, _vonLayer);
-            _vonLayerTr.dtLayerMergeTo(_tr, _nachLayer, _EntityIdsForChangeLayer);
-            _vonLayerTr.Close();
+            LayerTableRecord _vonLayerTableR = _db.dtGetLayerTableRecord(_tr, _vonLayer);
+            _vonLayerTableR.dtLayerMergeTo(_tr, _nachLayer, _EntityIdsForChangeLayer);
+            _vonLayerTableR.Close();
         }
         /// <summary>
         /// Gleicht den angegebenen Layer dem anderen Layer an
@@ -2263,9 +2261,9 @@ namespace AcObjectExtensions
         /// <param name="_EntityIdsForChangeLayer"></param>
         internal static void dtMergeLayer(this Database _db, Transaction _tr, ObjectId _vonLayerId, ObjectId _nachLayerId, ObjectIdCollection _EntityIdsForChangeLayer)
         {
-            LayerTableRecord _vonLayerTr = (LayerTableRecord)_tr.GetObject(_vonLayerId, OpenMode.ForRead);
-            _vonLayerTr.dtLayerMergeTo(_tr,  _nachLayerId, _EntityIdsForChangeLayer);
-            _vonLayerTr.Close();
+            LayerTableRecord _vonLayerTableR = (LayerTableRecord)_tr.GetObject(_vonLayerId, OpenMode.ForRead);
+            _vonLayerTableR.dtLayerMergeTo(_tr,  _nachLayerId, _EntityIdsForChangeLayer);
+            _vonLayerTableR.Close();
         }
 
         #endregion
