@@ -75,11 +75,6 @@ namespace AcSCurve
                             {
                                 CalculatePoints(_Verhältnisfaktor1.Value, _Verhältnisfaktor2.Value, Anschluss1P1, Anschluss1P2, Anschluss2P1, Anschluss2P2,
                                     _Transaction, _EntSel.ObjectId);
-                                List<Point3d> newPoints = new List<Point3d>();
-                                newPoints.Add(Anschluss1P1);
-                                newPoints.Add(Anschluss1P2);
-                                newPoints.Add(Anschluss2P1);
-                                newPoints.Add(Anschluss2P2);
                             }
 
                         }
@@ -106,14 +101,14 @@ namespace AcSCurve
 
                     if (_PointOnLine.DistanceTo(_l.EndPoint) < _PointOnLine.DistanceTo(_l.StartPoint))
                     {
-                        _sPoint = ((Line)_dbObj).StartPoint;
-                        _ePoint = ((Line)_dbObj).EndPoint;
+                        _sPoint = _l.StartPoint;
+                        _ePoint = _l.EndPoint;
                         Selektiert = true;
                     }
                     else
                     {
-                        _sPoint = ((Line)_dbObj).EndPoint;
-                        _ePoint = ((Line)_dbObj).StartPoint;
+                        _sPoint = _l.EndPoint;
+                        _ePoint = _l.StartPoint;
                         Selektiert = true;
                     }
 
@@ -128,13 +123,13 @@ namespace AcSCurve
                     double _TotalDistanceFromStartPoint = 0;
                     double _StartStreckeSelPoint = _c.GetDistanceAtParameter(_c.StartParam);
                     double _EndStreckeSelPoint = _c.GetDistanceAtParameter(_c.EndParam);
-                    double _EndTotalDistance = _c.EndParam / _EndStreckeSelPoint;
+                    double paramEps = _c.EndParam / _EndStreckeSelPoint;
 
                     Point3d _pointatdist = _c.GetPointAtDist(_TotalDistanceFromStartPoint);
 
-                    while (_pointatdist.DistanceTo(_closestPoint).dtEqual(0, _EndTotalDistance) == false)
+                    while (_pointatdist.DistanceTo(_closestPoint).dtEqual(0, paramEps) == false)
                     {
-                        _TotalDistanceFromStartPoint += _EndTotalDistance;
+                        _TotalDistanceFromStartPoint += paramEps;
                         _pointatdist = _c.GetPointAtDist(_TotalDistanceFromStartPoint);
 
                     }
@@ -170,10 +165,7 @@ namespace AcSCurve
                         Vector3d _FirstDerivative = _c.GetFirstDerivative(_ePoint);
 
                         Vector3d v_FirstDerivative = _FirstDerivative.GetNormal();
-                        Vector3d v_DirectionAtBegin = ((Point3d)_ePoint).GetVectorTo(_c.GetPointAtParameter(_DistOnCurve)).GetNormal();
-
-
-                        double _ErsterAngel = v_FirstDerivative.GetAngleTo(v_DirectionAtBegin);
+                        Vector3d v_DirectionAtBegin = _ePoint.GetVectorTo(_c.GetPointAtParameter(_DistOnCurve)).GetNormal();
 
 
                         if (v_FirstDerivative.GetAngleTo(v_DirectionAtBegin) > (Math.PI / 2))
@@ -249,9 +241,9 @@ namespace AcSCurve
             Point3d M1__R = new Point3d(p1x - _R * v1dx90n, p1y - _R * v1dxn, 0);
             Point3d M2_FR = new Point3d(p3x + _R * F * v2dx90n, p3y + _R * F * v2dxn, 0);
             Point3d M2__FR = new Point3d(p3x - _R * F * v2dx90n, p3y - _R * F * v2dxn, 0);
-            bool parallel = false, huge = false;
+            bool parallel = false, outside = false;
 
-            AcObjectExtensions._MATH.dtInters(p1, p3, M1_R, M2_FR, false, out huge, out parallel);
+            AcObjectExtensions._MATH.dtInters(p1, p3, M1_R, M2_FR, false, out outside, out parallel);
 
             if (M1_R.DistanceTo(M2_FR).dtEqual(_R + _R * F, 0.00001) && parallel == false)
             {
@@ -267,7 +259,7 @@ namespace AcSCurve
 
             }
 
-            AcObjectExtensions._MATH.dtInters(p1, p3, M1__R, M2__FR, false, out huge, out parallel);
+            AcObjectExtensions._MATH.dtInters(p1, p3, M1__R, M2__FR, false, out outside, out parallel);
 
             if (M1__R.DistanceTo(M2__FR).dtEqual(_R + _R * F, 0.00001) && parallel == false)
             {
@@ -279,7 +271,7 @@ namespace AcSCurve
 
                 DrawArc(M2__FR, p3, p4, c2, F * _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
             }
-            AcObjectExtensions._MATH.dtInters(p1, p3, M1_R, M2__FR, false, out huge, out parallel);
+            AcObjectExtensions._MATH.dtInters(p1, p3, M1_R, M2__FR, false, out outside, out parallel);
 
             if (M1_R.DistanceTo(M2__FR).dtEqual(_R + _R * F, 0.00001) && parallel == false)
             {
@@ -292,7 +284,7 @@ namespace AcSCurve
                 DrawArc(M2__FR, p3, p4, c3, F * _R, color, _tr, _Object1); //Draw Arc from intersection to new Point
             }
 
-            AcObjectExtensions._MATH.dtInters(p1, p3, M1__R, M2_FR, false, out huge, out parallel);
+            AcObjectExtensions._MATH.dtInters(p1, p3, M1__R, M2_FR, false, out outside, out parallel);
 
             if (M1__R.DistanceTo(M2_FR).dtEqual(_R + _R * F, 0.00001) && parallel == false)
             {
@@ -361,7 +353,7 @@ namespace AcSCurve
 
                         }
                     }
-                    using (BlockTableRecord _msp = _Database.dtGetModelSpace(mInitialize._db, _tr) as BlockTableRecord)
+                    using (BlockTableRecord _msp = _Database.dtGetModelSpace(mInitialize._db, _tr))
                     {
                         _BlockTableRecord.dtAppendEntity(_msp, _tr, _Arc);
 
