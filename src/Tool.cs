@@ -93,25 +93,25 @@ namespace AcSCurve
                     {
                         parameter = _c.EndParam;
                     }
-                    double _DistOnCurve = 0.0;
+                    double _ParamOnCurve = 0.0;
                     if ((parameter == _c.EndParam) || (parameter == (_c.EndParam - 1.0)))
                     {
                         _ePoint = _c.EndPoint;
                         _sPoint = _c.GetPointAtParameter(Math.Max(_c.EndParam - 1.0, _c.StartParam));
-                        _DistOnCurve = Math.Max(_c.EndParam - 0.1, _c.StartParam);
+                        _ParamOnCurve = Math.Max(_c.EndParam - 0.1, _c.StartParam);
                         Selektiert = true;
                     }
                     else if (parameter == _c.StartParam)
                     {
                         _ePoint = _c.StartPoint;
                         _sPoint = _c.GetPointAtParameter(Math.Min(_c.StartParam + 1.0, _c.EndParam));
-                        _DistOnCurve = Math.Min(_c.StartParam + 0.1, _c.EndParam);
+                        _ParamOnCurve = Math.Min(_c.StartParam + 0.1, _c.EndParam);
                         Selektiert = true;
                     }
                     if (Selektiert)
                     {
                         Vector3d v_FirstDerivative = _c.GetFirstDerivative(_ePoint).GetNormal();
-                        Vector3d v_DirectionAtBegin = _ePoint.GetVectorTo(_c.GetPointAtParameter(_DistOnCurve)).GetNormal();
+                        Vector3d v_DirectionAtBegin = _ePoint.GetVectorTo(_c.GetPointAtParameter(_ParamOnCurve)).GetNormal();
                         if (v_FirstDerivative.GetAngleTo(v_DirectionAtBegin) > (Math.PI / 2))
                         {
                             v_FirstDerivative = v_FirstDerivative.Negate();

@@ -142,21 +142,21 @@ namespace AcSCurve
                     {
                         parameter = _c.EndParam;
                     }
-                    double _DistOnCurve = 0;
+                    double _ParamOnCurve = 0;
 
                     parameter = Math.Floor(parameter);
                     if (parameter == _c.EndParam || parameter == _c.EndParam - 1)
                     {
                         _ePoint = _c.EndPoint;
                         _sPoint = _c.GetPointAtParameter(Math.Max(_c.EndParam - 1, _c.StartParam));
-                        _DistOnCurve = Math.Max(_c.EndParam - .1, _c.StartParam);
+                        _ParamOnCurve = Math.Max(_c.EndParam - .1, _c.StartParam);
                         Selektiert = true;
                     }
                     else if (parameter == _c.StartParam)
                     {
                         _ePoint = _c.StartPoint;
                         _sPoint = _c.GetPointAtParameter(Math.Min(_c.StartParam + 1, _c.EndParam));
-                        _DistOnCurve = Math.Min(_c.StartParam + .1, _c.EndParam);
+                        _ParamOnCurve = Math.Min(_c.StartParam + .1, _c.EndParam);
                         Selektiert = true;
                     }
                     if (Selektiert)
@@ -165,7 +165,7 @@ namespace AcSCurve
                         Vector3d _FirstDerivative = _c.GetFirstDerivative(_ePoint);
 
                         Vector3d v_FirstDerivative = _FirstDerivative.GetNormal();
-                        Vector3d v_DirectionAtBegin = _ePoint.GetVectorTo(_c.GetPointAtParameter(_DistOnCurve)).GetNormal();
+                        Vector3d v_DirectionAtBegin = _ePoint.GetVectorTo(_c.GetPointAtParameter(_ParamOnCurve)).GetNormal();
 
 
                         if (v_FirstDerivative.GetAngleTo(v_DirectionAtBegin) > (Math.PI / 2))
