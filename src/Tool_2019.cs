@@ -303,14 +303,14 @@ namespace AcSCurve
         private static void DrawArc(Point3d center, Point3d start, Point3d Plende, Point3d ende, double _R, int COLORindex, Transaction _tr, ObjectId _Object1)
         {
             Plane plane = new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis);
-            double _StartAngel, _EndAngel;
+            double _StartAngle, _EndAngle;
             var _Vector = center.GetVectorTo(start);
-            _StartAngel = _Vector.AngleOnPlane(plane);
+            _StartAngle = _Vector.AngleOnPlane(plane);
 
             var _Vector2 = center.GetVectorTo(ende);
-            _EndAngel = _Vector2.AngleOnPlane(plane);
+            _EndAngle = _Vector2.AngleOnPlane(plane);
 
-            Arc _Arc = new Arc(center, _R, _StartAngel, _EndAngel);
+            Arc _Arc = new Arc(center, _R, _StartAngle, _EndAngle);
             using (_Arc)
             {
                 if (_Arc.Length > 0)
@@ -322,8 +322,8 @@ namespace AcSCurve
                     if (v_FirstDerivative.Equals(v_DirectionAtBegin) == false)
                     {
                         //falsche Richtung => Tauschen
-                        _Arc.StartAngle = _EndAngel;
-                        _Arc.EndAngle = _StartAngel;
+                        _Arc.StartAngle = _EndAngle;
+                        _Arc.EndAngle = _StartAngle;
                     }
                     Entity _old = (Entity)_tr.GetObject(_Object1, OpenMode.ForRead);
                     using (_old)
