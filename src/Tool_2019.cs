@@ -162,9 +162,7 @@ namespace AcSCurve
                     if (Selektiert)
                     {
 
-                        Vector3d _FirstDerivative = _c.GetFirstDerivative(_ePoint);
-
-                        Vector3d v_FirstDerivative = _FirstDerivative.GetNormal();
+                        Vector3d v_FirstDerivative = _c.GetFirstDerivative(_ePoint).GetNormal();
                         Vector3d v_DirectionAtBegin = _ePoint.GetVectorTo(_c.GetPointAtParameter(_ParamOnCurve)).GetNormal();
 
 
