@@ -34,15 +34,15 @@ namespace AcSCurve
                 string _LogPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\AcSCurve_LOG_" + DateTime.Now.ToLongDateString().Replace(".", "") + "_" + DateTime.Now.ToLongTimeString().Replace(":", "") + ".txt";
                 StreamWriter _sw = new StreamWriter(_LogPath);
 
-                List<string> _myList = _frmDirectorySelector.DwgFiles;
+                List<string> _DwgFiles = _frmDirectorySelector.DwgFiles;
 
                 SD_Initialize(_ToolName,"Was wird gemacht", "Zeichnungen");
-                foreach (string _mystring in _myList)
+                foreach (string _dwgFullPath in _DwgFiles)
                 {
-                    SD_AddItem(_mystring);
+                    SD_AddItem(_dwgFullPath);
                 }
 
-                foreach (string _dwgFullPath in _myList)
+                foreach (string _dwgFullPath in _DwgFiles)
                 {
                     _LogEntry = _dwgFullPath;
 
@@ -141,19 +141,19 @@ namespace AcSCurve
 
                 StreamWriter _sw = new StreamWriter(_LogPath);
 
-                List<string> _myList = _frmDirectorySelector.DwgFiles;
+                List<string> _DwgFiles = _frmDirectorySelector.DwgFiles;
 
                 SD_Initialize(_ToolName, "Was wird gemacht", "Zeichnungen");
-                foreach (string _mystring in _myList)
+                foreach (string _dwgFullPath in _DwgFiles)
                 {
-                    SD_AddItem(_mystring);
+                    SD_AddItem(_dwgFullPath);
                 }
 
                 //Event anhängen, um neu geöffnete Zeichnungen zu "neutralisieren"
                 AcApp.DocumentManager.DocumentCreated += new DocumentCollectionEventHandler(DocumentManager_DocumentCreated);
 
                 bool _HasError;
-                foreach (string _dwgFullPath in _myList)
+                foreach (string _dwgFullPath in _DwgFiles)
                 {
                     _HasError = false;
 
