@@ -18,12 +18,12 @@ namespace AcSCurve.ToolMain
 
             string[] _KeyParts = keyName.Split('\\');
 
-            CultureInfo _information = new CultureInfo("de-DE");
+            CultureInfo _Culture = new CultureInfo("de-DE");
             if (_KeyParts.Last().ToUpper().StartsWith("DE") == false)
-                _information = new CultureInfo("en-US");
+                _Culture = new CultureInfo("en-US");
 
 
-            if (_information.Name.ToUpper().StartsWith("DE"))
+            if (_Culture.Name.ToUpper().StartsWith("DE"))
             {
                 Res.Culture = CultureInfo.CreateSpecificCulture("de-DE");
                 AcSCurve.Lizenz.CommonRes.Culture = CultureInfo.CreateSpecificCulture("de-DE");
