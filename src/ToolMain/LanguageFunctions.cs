@@ -10,13 +10,13 @@ namespace AcSCurve.ToolMain
     {
         internal static void SetCurrentLanguageRessources()
         {
-            string keyName ="";
+            string _ProductRootKey ="";
             if (HostApplicationServices.Current.GetType().GetProperty("RegistryProductRootKey") != null)
-            { keyName = HostApplicationServices.Current.GetType().GetProperty("RegistryProductRootKey").GetValue(HostApplicationServices.Current, null).ToString(); }
+            { _ProductRootKey = HostApplicationServices.Current.GetType().GetProperty("RegistryProductRootKey").GetValue(HostApplicationServices.Current, null).ToString(); }
             else
-            { keyName = HostApplicationServices.Current.GetType().GetProperty("MachineRegistryProductRootKey").GetValue(HostApplicationServices.Current, null).ToString(); }
+            { _ProductRootKey = HostApplicationServices.Current.GetType().GetProperty("MachineRegistryProductRootKey").GetValue(HostApplicationServices.Current, null).ToString(); }
 
-            string[] _KeyParts = keyName.Split('\\');
+            string[] _KeyParts = _ProductRootKey.Split('\\');
 
             CultureInfo _Culture = new CultureInfo("de-DE");
             if (_KeyParts.Last().ToUpper().StartsWith("DE") == false)
