@@ -15,7 +15,7 @@ namespace AcSCurve
         public static void RunTool(bool _ExportToAutoCAD, bool _Batch)
         {
             _Settings = Properties.Settings.Default;
-            acMain.acMain._myInit();
+            acMain.acMain._InitActiveDocument();
             RunTool(ToolMain.mInitialize._db);
         }
 

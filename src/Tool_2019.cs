@@ -31,7 +31,7 @@ namespace AcSCurve
         public static void RunTool(bool _ExportToAutoCAD, bool _Batch)
         {
             _Settings = Properties.Settings.Default;
-            _myInit();
+            _InitActiveDocument();
             RunTool(mInitialize._db);
         }
         public static void RunTool(Database _db)

@@ -11,7 +11,7 @@ namespace acMain
         /// <summary>
         /// Setzt mInitialize._db und ._ed auf die Datenbank und den Editor der aktiven Zeichnung
         /// </summary>
-        internal static void _myInit()
+        internal static void _InitActiveDocument()
         {
             Document _doc = Application.DocumentManager.MdiActiveDocument;
             AcSCurve.ToolMain.mInitialize._db = _doc.Database;

@@ -45,7 +45,7 @@ namespace AcSCurve.ToolMain
         {
             LanguageHandling.SetCurrentLanguageRessources();
 
-            acMain.acMain._myInit();
+            acMain.acMain._InitActiveDocument();
 
             RegistryUpdate.RegisterForDemandLoading();
 
