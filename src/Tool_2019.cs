@@ -193,10 +193,10 @@ namespace AcSCurve
         {
             double mxm11 = m2x * F - m1x;
             double pxp1 = p3x - p1x;
-            double myml1 = m2y * F - m1y;
+            double mym11 = m2y * F - m1y;
             double pyp1 = p3y - p1y;
-            double quadnennder = quad(mxm11) + quad(myml1) - 1 - 2 * F - 1 * quad(F);
-            double skalar1 = mxm11 * pxp1 + myml1 * pyp1;
+            double quadnennder = quad(mxm11) + quad(mym11) - 1 - 2 * F - 1 * quad(F);
+            double skalar1 = mxm11 * pxp1 + mym11 * pyp1;
             double skalar2 = quad(pxp1) + quad(pyp1);
             double xsquaredbyw = quad(skalar1 / quadnennder);
             double ysquaredbyw = skalar2 / quadnennder;
