@@ -28,10 +28,10 @@ namespace AcObjectExtensions
 
             List<object> _Entities = new List<object>();
             List<Entity> _BurstEntities = new List<Entity>();
-            var _tmpScale = _br.ScaleFactors;
-            if (!_tmpScale.IsProportional())
+            var _ScaleFactors = _br.ScaleFactors;
+            if (!_ScaleFactors.IsProportional())
             {
-                AcMain.ErrorHandler.PrintError(new Exception(_br.Name + " ungleichmäßig (" + _tmpScale.X.ToString("#0.###") + " " + _tmpScale.Y.ToString("#0.###") + " " + _tmpScale.Z.ToString("#0.###") + ") skaliert. Auflösen nicht vollständig möglich!"));
+                AcMain.ErrorHandler.PrintError(new Exception(_br.Name + " ungleichmäßig (" + _ScaleFactors.X.ToString("#0.###") + " " + _ScaleFactors.Y.ToString("#0.###") + " " + _ScaleFactors.Z.ToString("#0.###") + ") skaliert. Auflösen nicht vollständig möglich!"));
                 try
                 {
                     DBObjectCollection _DBOC = new DBObjectCollection();
