@@ -2058,18 +2058,18 @@ namespace AcObjectExtensions
                             }
                             else
                             {
-                                Boolean _Exits = false;
+                                Boolean _Exist = false;
                                 foreach (String _Attrz in _Attributes)
                                 {
                                     String _Prefix = _Attrz.Substring(0, _Attrz.Length - 1);
                                     if (_Attrz.EndsWith("*") && ((AttributeDefinition)_En).Tag.ToUpper().StartsWith(_Prefix.ToUpper()))
                                     {
                                         _AttributeToUpperDictionary[((AttributeDefinition)_En).Tag.ToUpper()] = true;
-                                        _Exits = true;
+                                        _Exist = true;
                                         break;
                                     }
                                 }
-                                if (_Exits && !_BlockAttributes.Contains(((AttributeDefinition)_En).Tag)) _BlockAttributes.Add(((AttributeDefinition)_En).Tag);
+                                if (_Exist && !_BlockAttributes.Contains(((AttributeDefinition)_En).Tag)) _BlockAttributes.Add(((AttributeDefinition)_En).Tag);
                             }
                         }
                         _En.Close();
