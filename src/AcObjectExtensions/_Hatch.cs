@@ -103,9 +103,9 @@ namespace AcObjectExtensions
                     {
 
                         DBObjectCollection reg = Region.CreateFromCurves(joinedPolylines);
-                        Region preReg = (Region)reg[0];
+                        Region loopRegion = (Region)reg[0];
 
-                        (hatchLoop.LoopType.HasFlag(HatchLoopTypes.External) ? lstRegA : lstRegB).Add(preReg);
+                        (hatchLoop.LoopType.HasFlag(HatchLoopTypes.External) ? lstRegA : lstRegB).Add(loopRegion);
                     }
                     catch { }
 
